@@ -212,7 +212,7 @@ namespace Konektor.Model
                             UnitId = (int)reader.GetInt16(3),
                             Unit = reader.GetString(4),
                             TaxId = (int)reader.GetInt16(5),
-                            Tax = reader.GetDouble(5),
+                            Tax = reader.GetDouble(6),
                             Guid = reader.GetString(8),
                             Price = reader.GetDecimal(9)
                         };
@@ -246,7 +246,7 @@ namespace Konektor.Model
                 code = code.Substring(0, 50);
 
             var sql = "INSERT INTO __towary (rodzaj, kod_towaru, nazwa_towaru, stawka_id, jm_id, cena_sp) VALUES" +
-                      "('T', @code, @name, @taxid, @unitid, @price)";
+                      "('T', @code, @name, @taxid, @unitid, @price) RETURNING _id, _guid";
 
             cmnd.CommandText = sql;
             AddTextParameter(cmnd, "code", code);

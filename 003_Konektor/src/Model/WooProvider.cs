@@ -115,6 +115,11 @@ namespace Konektor.Model
             return value;
         }
 
+        public Task<VOrder> AddOrderAsync(VOrder order)
+        {
+            throw new NotImplementedException();
+        }
+
         public async Task<VCustomer> AddCustomerAsync(VCustomer value)
         {
             #region Customer-WooCommerce

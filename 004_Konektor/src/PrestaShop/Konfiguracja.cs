@@ -1,50 +1,112 @@
-using Konektor.ObSp.DatabaseProvider;
-using Konektor.ObSp.DatabaseProvider.ExceptionHelpers;
-using Konektor.PrestaShop.Repository;
+using Konektor.Common;
+using Konektor.Model;
+using Konektor.Presenter;
+using Konektor.View;
 using MaterialSkin;
 using MaterialSkin.Controls;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 
 namespace Konektor.PrestaShop
 {
-    public partial class Konfiguracja : UserControl
+    public partial class Konfiguracja : UserControl, IConfiguration
     {
-        private List<ConfigParam> _configParams;
-        private ObspProvider _obspProvider;
-        private List<Warehouse> _warehouses;
-        private List<Operator> _operators;
-        private List<PaymentDoc> _paymentDocs;
-        private List<PriceList> _priceLists;
-        private DocumentType _documentType;
+        private List<VConfig> _configParams;
+        private IObspProvider _obspProvider;
+        private List<VWarehouse> _warehouses;
+        private List<VOperator> _operators;
+        private List<VPayment> _paymentDocs;
+        private List<VPriceList> _priceLists;
+        private VDocumentType _documentType;
         private bool _connectSet = false;
+        private readonly ConfigurationPresenter _presenter;
+        /// <summary>
+        /// The loading started by the last warehouse choice.
+        /// </summary>
+        private Task _warehouseConfig = Task.CompletedTask;
 
-        public Konfiguracja()
+        public Konfiguracja(IObspProvider obspProvider)
         {
             InitializeComponent();
             btZapiszZmiany.FlatStyle = FlatStyle.System;
+            _obspProvider = obspProvider;
+            _presenter = new ConfigurationPresenter(this, obspProvider);
         }
 
+        #region IConfiguration
+
+        public List<VOperator> Operators { get { return _operators; } set { _operators = value; SetOperators(); } }
+        public List<VWarehouse> Warehouses { get { return _warehouses; } set { _warehouses = value; SetWarehouses(); } }
+        public List<VPayment> Payments { get { return _paymentDocs; } set { _paymentDocs = value; SetPaymentDocs(); } }
+        public List<VPriceList> PriceLists { get { return _priceLists; } set { _priceLists = value; SetPriceLists(); } }
+        public VDocumentType DocumentTypes { get { return _documentType; } set { _documentType = value; SetDocumentType(); } }
+
+        // Combo boxes hold names only, so each choice is found by matching the name; with
+        // duplicate names the first match wins. If nothing is selected, First throws
+        // InvalidOperationException, which the save handler reports.
+        public VWarehouse ActiveWarehouse
+        {
+            get { return _warehouses.Where(w => w.Name == (string)cb_Magazyn.SelectedItem).First(); }
+            set { cb_Magazyn.SelectedItem = value?.Name; }
+        }
+        public VOperator ActiveOperator
+        {
+            get { return _operators.Where(w => w.Name == (string)cb_Operator.SelectedItem).First(); }
+            set { cb_Operator.SelectedItem = value?.Name; }
+        }
+        public VPayment ActivePayment
+        {
+            get { return _paymentDocs.Where(w => w.Name == (string)cb_Platnosc.SelectedItem).First(); }
+            set { cb_Platnosc.SelectedItem = value?.Name; }
+        }
+        public VPriceList ActivePriceList
+        {
+            get { return _priceLists.Where(w => w.Name == (string)cb_Cennik.SelectedItem).First(); }
+            set { cb_Cennik.SelectedItem = value?.Name; }
+        }
+        // The document kinds belong to the warehouse chosen when the boxes were last filled.
+        public int ActiveDokProformaBrutto
+        {
+            get { return _documentType.ProformaBrutto.Where(w => w.Value == (string)cb_DokProformaBrutto.SelectedItem).First().Key; }
+            set { cb_DokProformaBrutto.SelectedItem = _documentType.ProformaBrutto.FirstOrDefault(d => d.Key == value).Value; }
+        }
+        public int ActiveDokProformaNetto
+        {
+            get { return _documentType.ProformaNetto.Where(w => w.Value == (string)cb_DokProformaNetto.SelectedItem).First().Key; }
+            set { cb_DokProformaNetto.SelectedItem = _documentType.ProformaNetto.FirstOrDefault(d => d.Key == value).Value; }
+        }
+        public int ActiveDokZamBrutto
+        {
+            get { return _documentType.ZamBrutto.Where(w => w.Value == (string)cb_DokZamowienBrutto.SelectedItem).First().Key; }
+            set { cb_DokZamowienBrutto.SelectedItem = _documentType.ZamBrutto.FirstOrDefault(d => d.Key == value).Value; }
+        }
+        public int ActiveDokZamNetto
+        {
+            get { return _documentType.ZamNetto.Where(w => w.Value == (string)cb_DokZamowienNetto.SelectedItem).First().Key; }
+            set { cb_DokZamowienNetto.SelectedItem = _documentType.ZamNetto.FirstOrDefault(d => d.Key == value).Value; }
+        }
+
+        #endregion IConfiguration
+
         /// <summary>
-        /// Returns true once every required parameter is stored. The provider and the warehouse,
+        /// Returns true once every required parameter is stored. The settings and the warehouse,
         /// operator and payment lists are loaded only while _connectSet is false, so a complete
         /// configuration is read once and later calls do no work. An incomplete one is reloaded on
         /// every call.
         /// </summary>
-        public bool CheckCorrectCofing()
+        public async Task<bool> CheckCorrectCofing()
         {
             if (!_connectSet)
             {
-                _obspProvider = new ObSpRepository().GetObspProvider();
-                _configParams = _obspProvider.GetConfigParam();
+                _configParams = await _obspProvider.SelectAsync<VConfig>();
                 // Price lists and document types are not loaded here because both depend on the
-                // selected warehouse. MagazynIsSet loads them.
-                SetWarehouses();
-                SetOperators();
-                SetPaymentDocs();
+                // selected warehouse. MagazynIsSet loads them once the presenter selects it.
+                await _presenter.OnInitAsync();
+                await _warehouseConfig;
                 if (CheckIfAllParamExist())
                 {
                     // Set only on success, so a missing parameter keeps the next call checking
@@ -59,73 +121,13 @@ namespace Konektor.PrestaShop
             else return true;
         }
 
-        private void btZapiszZmiany_Click(object sender, EventArgs e)
+        private async void btZapiszZmiany_Click(object sender, EventArgs e)
         {
             try
             {
-                // Combo boxes hold names only, so the Id is found by matching the name; with
-                // duplicate names the first match wins. If nothing is selected, First throws
-                // InvalidOperationException and the catch below reports it.
-                int selectedValue = _warehouses.Where(w => w.Name == (string)cb_Magazyn.SelectedItem).First().Id;
-                // Each parameter is written as soon as it is resolved. If a later lookup throws,
-                // the parameters already written stay stored.
-                _obspProvider.AddConfigParam(
-                    new ConfigParam
-                    {
-                        Name = "magazyn",
-                        Value = selectedValue.ToString()
-                    });
-                selectedValue = _operators.Where(w => w.Name == (string)cb_Operator.SelectedItem).First().Id;
-                _obspProvider.AddConfigParam(
-                    new ConfigParam
-                    {
-                        Name = "operator",
-                        Value = selectedValue.ToString()
-                    });
-                selectedValue = _priceLists.Where(w => w.Name == (string)cb_Cennik.SelectedItem).First().Id;
-                _obspProvider.AddConfigParam(
-                    new ConfigParam
-                    {
-                        Name = "cennik",
-                        Value = selectedValue.ToString()
-                    });
-                selectedValue = _paymentDocs.Where(w => w.Name == (string)cb_Platnosc.SelectedItem).First().Id;
-                _obspProvider.AddConfigParam(
-                    new ConfigParam
-                    {
-                        Name = "dok_platnosc",
-                        Value = selectedValue.ToString()
-                    });
-                // _documentType belongs to the warehouse chosen when the combo boxes were last
-                // filled.
-                selectedValue = _documentType.ProformaBrutto.Where(w => w.Name == (string)cb_DokProformaBrutto.SelectedItem).First().Id;
-                _obspProvider.AddConfigParam(
-                    new ConfigParam
-                    {
-                        Name = "dok_proforma",
-                        Value = selectedValue.ToString()
-                    });
-                selectedValue = _documentType.ProformaNetto.Where(w => w.Name == (string)cb_DokProformaNetto.SelectedItem).First().Id;
-                _obspProvider.AddConfigParam(
-                    new ConfigParam
-                    {
-                        Name = "dok_proforma_n",
-                        Value = selectedValue.ToString()
-                    });
-                selectedValue = _documentType.ZamBrutto.Where(w => w.Name == (string)cb_DokZamowienBrutto.SelectedItem).First().Id;
-                _obspProvider.AddConfigParam(
-                    new ConfigParam
-                    {
-                        Name = "dok_zamow",
-                        Value = selectedValue.ToString()
-                    });
-                selectedValue = _documentType.ZamNetto.Where(w => w.Name == (string)cb_DokZamowienNetto.SelectedItem).First().Id;
-                _obspProvider.AddConfigParam(
-                    new ConfigParam
-                    {
-                        Name = "dok_zamow_n",
-                        Value = selectedValue.ToString()
-                    });
+                // The presenter reads every choice through the IConfiguration properties and
+                // replaces each stored setting.
+                await _presenter.SaveAsync();
                 btZapiszZmiany.Enabled = false;
                 // FlatStyle.System draws the button with the system style and ignores its blue
                 // BackColor. Flat, set when every box is filled, shows it.
@@ -146,7 +148,6 @@ namespace Konektor.PrestaShop
 
         private void SetWarehouses()
         {
-            _warehouses = _obspProvider.GetWarehouses();
             // Cleared before refilling, so repeated calls do not duplicate entries.
             cb_Magazyn.Items.Clear();
             foreach (var warehouse in _warehouses)
@@ -157,7 +158,6 @@ namespace Konektor.PrestaShop
 
         private void SetOperators()
         {
-            _operators = _obspProvider.GetOperators();
             cb_Operator.Items.Clear();
             foreach (var item in _operators)
             {
@@ -167,7 +167,6 @@ namespace Konektor.PrestaShop
 
         private void SetPaymentDocs()
         {
-            _paymentDocs = _obspProvider.GetPaymentDocs();
             cb_Platnosc.Items.Clear();
             foreach (var item in _paymentDocs)
             {
@@ -177,8 +176,6 @@ namespace Konektor.PrestaShop
 
         private void SetPriceLists()
         {
-            // Depends on cb_Magazyn having a selection. GetSelectedWarehouseId throws otherwise.
-            _priceLists = _obspProvider.GetPriceLists(GetSelectedWarehouseId());
             cb_Cennik.Items.Clear();
             foreach (var item in _priceLists)
             {
@@ -190,26 +187,25 @@ namespace Konektor.PrestaShop
         {
             // Replaces all four document lists at once; previous selections in those boxes are
             // lost.
-            _documentType = _obspProvider.GetDocumentType(GetSelectedWarehouseId());
             cb_DokProformaBrutto.Items.Clear();
             cb_DokProformaNetto.Items.Clear();
             cb_DokZamowienBrutto.Items.Clear();
             cb_DokZamowienNetto.Items.Clear();
             foreach (var item in _documentType.ProformaBrutto)
             {
-                cb_DokProformaBrutto.Items.Add(item.Name);
+                cb_DokProformaBrutto.Items.Add(item.Value);
             }
             foreach (var item in _documentType.ProformaNetto)
             {
-                cb_DokProformaNetto.Items.Add(item.Name);
+                cb_DokProformaNetto.Items.Add(item.Value);
             }
             foreach (var item in _documentType.ZamBrutto)
             {
-                cb_DokZamowienBrutto.Items.Add(item.Name);
+                cb_DokZamowienBrutto.Items.Add(item.Value);
             }
             foreach (var item in _documentType.ZamNetto)
             {
-                cb_DokZamowienNetto.Items.Add(item.Name);
+                cb_DokZamowienNetto.Items.Add(item.Value);
             }
         }
 
@@ -225,9 +221,9 @@ namespace Konektor.PrestaShop
         /// <summary>
         /// Returns the first stored parameter with this name, or null when none exists.
         /// </summary>
-        private ConfigParam CheckIfParamExist(string name)
+        private VConfig CheckIfParamExist(string name)
         {
-            List<ConfigParam> param = _configParams.Where(c => c.Name == name).ToList();
+            List<VConfig> param = _configParams.Where(c => c.Name == name).ToList();
             if (param.Count > 0) return param.First();
             else return null;
 
@@ -268,7 +264,9 @@ namespace Konektor.PrestaShop
         /// </summary>
         private void cb_Magazyn_SelectedIndexChanged(object sender, EventArgs e)
         {
-            MagazynIsSet();
+            // Refilling the box clears its selection first; there is nothing to load for that.
+            if (cb_Magazyn.SelectedIndex != -1)
+                _warehouseConfig = MagazynIsSet();
         }
 
         private void cb_Operator_SelectedIndexChanged(object sender, EventArgs e)
@@ -339,7 +337,7 @@ namespace Konektor.PrestaShop
 
         #region CheckSelected
 
-        private void MagazynIsSet()
+        private async Task MagazynIsSet()
         {
             // The dependent boxes start disabled in the designer and are enabled only once a
             // warehouse exists to load them for.
@@ -349,8 +347,8 @@ namespace Konektor.PrestaShop
             cb_DokProformaBrutto.Enabled = true;
             cb_Cennik.Enabled = true;
 
-            SetPriceLists();
-            SetDocumentType();
+            // The presenter fills the price lists and document types and restores saved choices.
+            await _presenter.OnInitWarehouseConfig();
         }
 
         /// <summary>

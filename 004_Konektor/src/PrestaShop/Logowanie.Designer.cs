@@ -49,6 +49,8 @@ namespace Konektor.PrestaShop
             this.cbSave_presta = new MaterialSkin.Controls.MaterialCheckBox();
             this.tbAdres_presta = new MaterialSkin.Controls.MaterialSingleLineTextField();
             this.tbLogin_presta = new MaterialSkin.Controls.MaterialSingleLineTextField();
+            this.tbHaslo_presta = new MaterialSkin.Controls.MaterialSingleLineTextField();
+            this.cbShopType = new System.Windows.Forms.ComboBox();
             this.pictureBox2 = new System.Windows.Forms.PictureBox();
             this.checkBox1 = new MaterialSkin.Controls.MaterialCheckBox();
             this.button2 = new System.Windows.Forms.Button();
@@ -247,7 +249,7 @@ namespace Konektor.PrestaShop
             this.groupBox2.Size = new System.Drawing.Size(332, 494);
             this.groupBox2.TabIndex = 1;
             this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "Logowanie do sklepu PrestaShop";
+            this.groupBox2.Text = "Logowanie do sklepu PrestaShop / WooCommerce";
             // 
             // PanelStatus_presta
             // 
@@ -274,6 +276,8 @@ namespace Konektor.PrestaShop
             this.panel1.Controls.Add(this.cbSave_presta);
             this.panel1.Controls.Add(this.tbAdres_presta);
             this.panel1.Controls.Add(this.tbLogin_presta);
+            this.panel1.Controls.Add(this.tbHaslo_presta);
+            this.panel1.Controls.Add(this.cbShopType);
             this.panel1.Location = new System.Drawing.Point(6, 179);
             this.panel1.Name = "panel1";
             this.panel1.Size = new System.Drawing.Size(317, 277);
@@ -343,6 +347,35 @@ namespace Konektor.PrestaShop
             this.tbLogin_presta.TabIndex = 10;
             this.tbLogin_presta.UseSystemPasswordChar = false;
             this.tbLogin_presta.TextChanged += new System.EventHandler(this.tbLogin_presta_TextChanged);
+            // 
+            // tbHaslo_presta
+            // 
+            this.tbHaslo_presta.Depth = 0;
+            this.tbHaslo_presta.Hint = "Sekret (WooCommerce)";
+            this.tbHaslo_presta.Location = new System.Drawing.Point(26, 160);
+            this.tbHaslo_presta.MouseState = MaterialSkin.MouseState.HOVER;
+            this.tbHaslo_presta.Name = "tbHaslo_presta";
+            this.tbHaslo_presta.PasswordChar = '\0';
+            this.tbHaslo_presta.SelectedText = "";
+            this.tbHaslo_presta.SelectionLength = 0;
+            this.tbHaslo_presta.SelectionStart = 0;
+            this.tbHaslo_presta.Size = new System.Drawing.Size(275, 28);
+            this.tbHaslo_presta.TabIndex = 11;
+            this.tbHaslo_presta.UseSystemPasswordChar = true;
+            this.tbHaslo_presta.TextChanged += new System.EventHandler(this.tbHaslo_presta_TextChanged);
+            // 
+            // cbShopType
+            // 
+            this.cbShopType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbShopType.FormattingEnabled = true;
+            this.cbShopType.Items.AddRange(new object[] {
+            "PrestaShop",
+            "WooCommerce"});
+            this.cbShopType.Location = new System.Drawing.Point(26, 66);
+            this.cbShopType.Name = "cbShopType";
+            this.cbShopType.Size = new System.Drawing.Size(275, 24);
+            this.cbShopType.TabIndex = 13;
+            this.cbShopType.SelectedIndexChanged += new System.EventHandler(this.cbShopType_SelectedIndexChanged);
             // 
             // pictureBox2
             // 
@@ -476,6 +509,8 @@ namespace Konektor.PrestaShop
         private MaterialSkin.Controls.MaterialCheckBox cbSave_presta;
         private MaterialSkin.Controls.MaterialSingleLineTextField tbAdres_presta;
         private MaterialSkin.Controls.MaterialSingleLineTextField tbLogin_presta;
+        private MaterialSkin.Controls.MaterialSingleLineTextField tbHaslo_presta;
+        private System.Windows.Forms.ComboBox cbShopType;
         private System.Windows.Forms.Panel PanelStatus_obsp;
         private System.Windows.Forms.Label lbStatus_obsp;
         private System.Windows.Forms.Label lbStatus_presta;

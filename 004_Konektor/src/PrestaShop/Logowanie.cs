@@ -1,7 +1,6 @@
-using Konektor.ObSp.DatabaseProvider;
-using Konektor.PrestaShop.Model;
-using Konektor.PrestaShop.Repository;
-using Konektor.WebAPI;
+using Konektor.Config.Model;
+using Konektor.Presenter;
+using Konektor.View;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -9,15 +8,28 @@ using System.Windows.Forms;
 
 namespace Konektor.PrestaShop
 {
-    public partial class Logowanie : UserControl
+    public partial class Logowanie : UserControl, ILogin
     {
 
 
         private MainWindow _father;
+        private readonly LoginPresenter _presenter;
+        private PrestaConnection _prestaConnection;
+        private WooConnection _wooConnection;
+        private ObSpConnection _obSpConnection;
         public bool StatusObsp { get; set; }
         public bool StatusPresta { get; set; }
-        public PrestaConnection PrestaConnection { get; set; }
-        public ObSpConnection ObSpConnection { get; set; }
+        public PrestaConnection PrestaConnection { get { return _prestaConnection; } set { _prestaConnection = LoadPresta(value); } }
+        public WooConnection WooConnection { get { return _wooConnection; } set { _wooConnection = LoadWoo(value); } }
+        public ObSpConnection ObSpConnection { get { return _obSpConnection; } set { _obSpConnection = LoadObSp(value); } }
+
+        /// <summary>
+        /// The shop chosen in the shop group; None until one is chosen.
+        /// </summary>
+        public ShopType ShopType
+        {
+            get { return (ShopType)(cbShopType.SelectedIndex + 1); }
+        }
 
         public List<string> _availableMethod { get; set; }
 
@@ -30,8 +42,10 @@ namespace Konektor.PrestaShop
         {
             InitializeComponent();
             _father = mainWindow;
-            PrestaConnection = LoadPresta();
-            ObSpConnection = LoadObSp();
+            _presenter = new LoginPresenter(mainWindow.ObspProvider, mainWindow.WooProvider, mainWindow.PrestaProvider, this);
+            _presenter.OnInit();
+            // WooCommerce is shown first only when it alone has a stored connection.
+            cbShopType.SelectedIndex = string.IsNullOrEmpty(PrestaConnection.Server) && !string.IsNullOrEmpty(WooConnection.Server) ? 1 : 0;
             _availableMethod = new List<string>();
         }
 
@@ -80,6 +94,16 @@ namespace Konektor.PrestaShop
         }
 
         /// <summary>
+        /// Both shops share the shop fields, so they show the stored connection of the chosen one.
+        /// </summary>
+        private void cbShopType_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            LoadWoo(WooConnection);
+            LoadPresta(PrestaConnection);
+            CheckIfAllEnable(2);
+        }
+
+        /// <summary>
         /// sprawdza czy wszystkie pola są uzupełnione i włącza możliwość połączenia
         /// </summary>
         /// <param name="type">1 - obsp 2 - presta</param>
@@ -111,7 +135,8 @@ namespace Konektor.PrestaShop
                     }
                     break;
                 case 2:
-                    if (!string.IsNullOrEmpty(tbAdres_presta.Text) && !string.IsNullOrEmpty(tbLogin_presta.Text))
+                    // WooCommerce needs its secret as well.
+                    if (!string.IsNullOrEmpty(tbAdres_presta.Text) && !string.IsNullOrEmpty(tbLogin_presta.Text) && (ShopType != ShopType.WooCommerce || !string.IsNullOrEmpty(tbHaslo_presta.Text)))
                     {
                         btPolacz_presta.Enabled = true;
                         btPolacz_presta.FlatStyle = FlatStyle.Flat;
@@ -137,10 +162,11 @@ namespace Konektor.PrestaShop
         {
             try
             {
-                var provider = new ObspProvider(tbSerwer_obsp.Text, tbPort_obsp.Text, tbUzytkownik_obsp.Text, tbHaslo_obsp.Text, tbBazaDanych_obsp.Text);
+                // int.Parse throws on a non-numeric port, and the exception lands in the catch below.
+                var connection = new ObSpConnection { Server = tbSerwer_obsp.Text, Port = int.Parse(tbPort_obsp.Text), Login = tbUzytkownik_obsp.Text, Password = tbHaslo_obsp.Text, Database = tbBazaDanych_obsp.Text };
                 // The connection is opened only as a test and closed at once; the form keeps no
                 // open connection.
-                provider.Connect().Close();
+                _presenter.TryConnectObsp(connection);
                 lbStatus_obsp.Text = "Połączono";
                 PanelStatus_obsp.BackColor = Color.Green;
                 btPolacz_obsp.Enabled = false;
@@ -153,13 +179,7 @@ namespace Konektor.PrestaShop
                     ObSpConnection.Password = tbHaslo_obsp.Text;
                     ObSpConnection.Server = tbSerwer_obsp.Text;
                     ObSpConnection.Database = tbBazaDanych_obsp.Text;
-                    // int.Parse throws on a non-numeric port, and the exception lands in the catch
-                    // below. The port is parsed only on this save path.
-                    ObSpConnection.Port = int.Parse(tbPort_obsp.Text);
-                    var _source = new ObSpRepository();
-                    // This is the instance from LoadObSp, either the one read from the repository
-                    // or a new empty one.
-                    _source.AddConnection(ObSpConnection);
+                    ObSpConnection.Port = connection.Port;
                 }
 
                 // This is set after every successful test, whether or not the details were saved.
@@ -171,15 +191,12 @@ namespace Konektor.PrestaShop
             }
         }
 
-        private void btPolacz_presta_Click(object sender, EventArgs e)
+        private async void btPolacz_presta_Click(object sender, EventArgs e)
         {
             try
             {
-                var api = new RestSharpClient(tbAdres_presta.Text, tbLogin_presta.Text,10000);
-                _availableMethod = api.GetAveibleMethod();
-                // Missing resources only raise warnings, not exceptions, so the shop is still
-                // marked as connected.
-                ValidAvaibleMethod();
+                // The presenter stores a working connection in configure.ini.
+                await _presenter.TryConnectShopAsync(new Connection { Server = tbAdres_presta.Text, Login = tbLogin_presta.Text, Password = tbHaslo_presta.Text });
                 lbStatus_presta.Text = "Połączono";
                 PanelStatus_presta.BackColor = Color.Green;
                 btPolacz_presta.Enabled = false;
@@ -187,10 +204,10 @@ namespace Konektor.PrestaShop
                 StatusPresta = true;
                 if (cbSave_presta.Checked)
                 {
-                    PrestaConnection.Login = tbLogin_presta.Text;
-                    PrestaConnection.Server = tbAdres_presta.Text;
-                    var _presta = new PrestaShopRepository();
-                    _presta.AddConnection(PrestaConnection);
+                    Connection stored = ShopType == ShopType.WooCommerce ? (Connection)WooConnection : PrestaConnection;
+                    stored.Login = tbLogin_presta.Text;
+                    stored.Server = tbAdres_presta.Text;
+                    stored.Password = tbHaslo_presta.Text;
                 }
 
                 _father.FirstLogin = true;
@@ -201,26 +218,43 @@ namespace Konektor.PrestaShop
             }
         }
 
-        PrestaConnection LoadPresta()
+        /// <summary>
+        /// The fields show the connection only while its shop is chosen. Null gives an empty
+        /// object, so the save path always has an instance to fill.
+        /// </summary>
+        PrestaConnection LoadPresta(PrestaConnection connection)
         {
-            var source = new PrestaShopRepository();
-            var connection = source.GetConnection();
-            // GetConnection returns null when nothing is saved. An empty object is returned in
-            // that case, so the save path always has an instance to fill.
             if (connection != null)
             {
-                tbAdres_presta.Text = connection.Server;
-                tbLogin_presta.Text = connection.Login;
+                if (ShopType == ShopType.PrestaShop)
+                {
+                    tbAdres_presta.Text = connection.Server;
+                    tbLogin_presta.Text = connection.Login;
+                }
                 return connection;
             }
 
             return new PrestaConnection();
         }
 
-        ObSpConnection LoadObSp()
+        WooConnection LoadWoo(WooConnection connection)
         {
-            var source = new ObSpRepository();
-            var connection = source.GetConnection();
+            if (connection != null)
+            {
+                if (ShopType == ShopType.WooCommerce)
+                {
+                    tbAdres_presta.Text = connection.Server;
+                    tbLogin_presta.Text = connection.Token;
+                    tbHaslo_presta.Text = connection.Secret;
+                }
+                return connection;
+            }
+
+            return new WooConnection();
+        }
+
+        ObSpConnection LoadObSp(ObSpConnection connection)
+        {
             if (connection != null)
             {
                 tbSerwer_obsp.Text = connection.Server;

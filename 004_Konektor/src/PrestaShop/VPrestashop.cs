@@ -253,11 +253,11 @@ namespace Konektor.Prestashop
                     "</root>";
 
             
-            Execute<object>(Method.POST, "/api/products/", product);
-            // The list supplies an id, and that record is then read in full for its product id. An
-            // empty list makes First throw InvalidOperationException.
+            var created = Execute<ProductModel>(Method.POST, "/api/products/", product);
+            // The list supplies the new product's stock record, which is then read in full. Without
+            // one, First throws InvalidOperationException.
             var _stock = await GetStockAvailable();
-            var stock = await GetStockAvailable(_stock.First().Id);
+            var stock = await GetStockAvailable(_stock.First(s => s.IdProduct == created.Product.Id.ToString()).Id);
             // The stock record must be read after the product POST has completed.
             var stockXml = "<?xml version =\"1.0\" encoding = \"UTF-8\"?>" +
                             "<root>" +

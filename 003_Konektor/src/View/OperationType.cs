@@ -1,0 +1,9 @@
+namespace Konektor.View
+{
+    public enum OperationType
+    {
+        Customer,
+        Product,
+        Order
+    }
+}

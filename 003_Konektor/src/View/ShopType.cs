@@ -1,0 +1,9 @@
+namespace Konektor.View
+{
+    public enum ShopType
+    {
+        None,
+        PrestaShop,
+        WooCommerce
+    }
+}
