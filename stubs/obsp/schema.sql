@@ -126,14 +126,14 @@ BEGIN
     INSERT INTO zam_bufor VALUES (guid, ilosc, cena);
 END $$;
 
-CREATE FUNCTION zam_do(referencja text, klient text, uwagi text) RETURNS integer LANGUAGE plpgsql AS $$
+CREATE FUNCTION zam_do(referencja text, kontrahent text, uwagi text) RETURNS integer LANGUAGE plpgsql AS $$
 DECLARE
     nowy integer;
 BEGIN
-    IF NOT EXISTS (SELECT 1 FROM klient WHERE _guid = klient) THEN
-        RAISE EXCEPTION 'Nie znaleziono kontrahenta %', klient;
+    IF NOT EXISTS (SELECT 1 FROM klient WHERE _guid = kontrahent) THEN
+        RAISE EXCEPTION 'Nie znaleziono kontrahenta %', kontrahent;
     END IF;
-    INSERT INTO zm_ (_origguid, klient_guid, uwagi) VALUES (referencja, klient, uwagi) RETURNING _id INTO nowy;
+    INSERT INTO zm_ (_origguid, klient_guid, uwagi) VALUES (referencja, kontrahent, uwagi) RETURNING _id INTO nowy;
     INSERT INTO zm_poz SELECT nowy, towar_guid, ilosc, cena FROM zam_bufor;
     DELETE FROM zam_bufor;
     RETURN nowy;

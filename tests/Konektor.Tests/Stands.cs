@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Xunit;
 
 namespace Konektor.Tests
 {
@@ -27,6 +28,7 @@ namespace Konektor.Tests
         public Stands()
         {
             Exec("bash", $"{Root}/stubs/obsp/setup.sh konektortest --reset");
+            NpgsqlConnection.ClearAllPools();
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             ShopPort = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -154,9 +156,17 @@ namespace Konektor.Tests
             Run(() => Get<Control>(control, name).Text = text);
         }
 
+        /// <summary>
+        /// Clicks an enabled button, on a tab that need not be the one shown.
+        /// </summary>
         public static void Click(object control, string name)
         {
-            Run(() => Get<Button>(control, name).PerformClick());
+            Run(() =>
+            {
+                var button = Get<Button>(control, name);
+                Assert.True(button.Enabled);
+                typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(button, new object[] { EventArgs.Empty });
+            });
         }
     }
 }

@@ -70,8 +70,9 @@ namespace Konektor.PrestaShop
             try
             {
                 _configOk = await _konfiguracja.CheckCorrectCofing();
+                // Changed once this Selecting has been cancelled.
                 if (export)
-                    _tabs.SelectedIndex = _configOk ? _tabs.TabPages.IndexOf(page) : 1;
+                    BeginInvoke((Action)(() => _tabs.SelectedIndex = _configOk ? _tabs.TabPages.IndexOf(page) : 1));
             }
             catch (Exception ex)
             {
