@@ -216,7 +216,9 @@ namespace Konektor.Presenter
             }
             _exporter.Log($"[Porównanie] Znaleziono nowych produktów ({compare.Count})");
 
-            var result = await compare.SelectAsync(async p =>
+            // Products are resolved one at a time: the local system's single connection runs one
+            // command at a time, and a unit or rate added for one product is found by the next.
+            Func<VProduct, Task<VProduct>> resolve = async p =>
             {
                 // Units and tax rates are resolved only when adding to the local system; products
                 // sent to the shop go out as fetched.
@@ -255,8 +257,9 @@ namespace Konektor.Presenter
                 }
 
                 return p;
-            });
-            compare = new List<VProduct>(result);
+            };
+            foreach (VProduct product in compare)
+                await resolve(product);
             foreach (VProduct product in compare)
             {
                 try
@@ -318,12 +321,16 @@ namespace Konektor.Presenter
                         // A customer missing locally is added, and the returned record replaces
                         // the one on the order.
                         c = await AddCustomer(o.Customer, type);
+                        // Later orders of the same customer find the one just added.
+                        customer.Add(c);
                     }
                     o.Customer = c;
 
                     // Order lines missing locally are added first. Units and taxes resolve against
                     // the shared lists, so a new rate or unit is not created once per order.
                     List<VProduct> newProducts = await CompareProductsAsync(type, o.Products, product, tObsp, uObsp);
+                    // Later orders holding the same product find the one just added.
+                    product.AddRange(newProducts);
                     o.Products = new List<VProduct>(o.Products.Select(p =>
                     {
                         // Each line is replaced by the local product with the same name, or else
@@ -337,8 +344,10 @@ namespace Konektor.Presenter
 
                         if (type == ImportType.ImportObsp)
                         {
-                            // The order's price and quantity are written onto that product object,
-                            // so the order sent to the local system carries what was ordered.
+                            // The order's price and quantity are written onto a copy of that
+                            // product, so each order sent to the local system carries what was
+                            // ordered in it, even where orders share a product.
+                            ct = new VProduct { Id = ct.Id, Guid = ct.Guid, Code = ct.Code, Name = ct.Name, Unit = ct.Unit, UnitId = ct.UnitId, Tax = ct.Tax, TaxId = ct.TaxId, State = ct.State };
                             ct.Price = p.Price;
                             ct.Quantity = p.Quantity;
                         }

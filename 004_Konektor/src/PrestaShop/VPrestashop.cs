@@ -191,7 +191,9 @@ namespace Konektor.Prestashop
             {
                 // A non-success status arrives as a WebException. Its response body becomes the
                 // message of a plain Exception.
-                return JsonConvert.DeserializeObject<T>(new System.IO.StreamReader(request.GetResponse().GetResponseStream()).ReadToEnd());
+                // Closing the reply frees its connection for the next request.
+                using (var reader = new System.IO.StreamReader(request.GetResponse().GetResponseStream()))
+                    return JsonConvert.DeserializeObject<T>(reader.ReadToEnd());
             }
             catch (System.Net.WebException ex)
             {

@@ -1,0 +1,132 @@
+using Konektor.Common;
+using Konektor.Config.Model;
+using Konektor.Model;
+using Konektor.Presenter;
+using Konektor.PrestaShop;
+using Konektor.View;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Konektor.Tests
+{
+    public class ShopTests : IDisposable
+    {
+        private readonly Stands _stands = new Stands();
+
+        public void Dispose()
+        {
+            Ui.Run(() => { foreach (var form in Application.OpenForms.Cast<Form>().ToList()) form.Close(); });
+            _stands.Dispose();
+        }
+
+        private string Server => "http://" + _stands.ShopServer;
+
+        private MainWindow Window(ShopType shop)
+        {
+            var window = Ui.Window();
+            Ui.Run(() => Ui.Get<ComboBox>(window.Logowanie, "cbShopType").SelectedIndex = shop == ShopType.PrestaShop ? 0 : 1);
+            Ui.Text(window.Logowanie, "tbAdres_presta", Server);
+            Ui.Text(window.Logowanie, "tbLogin_presta", shop == ShopType.PrestaShop ? Stands.PrestaKey : Stands.WooKey);
+            Ui.Text(window.Logowanie, "tbHaslo_presta", shop == ShopType.PrestaShop ? "" : Stands.WooSecret);
+            return window;
+        }
+
+        private void Connect(MainWindow window)
+        {
+            Ui.Click(window.Logowanie, "btPolacz_presta");
+            Ui.WaitFor(() => Ui.Get<Label>(window.Logowanie, "lbStatus_presta").Text == "Połączono");
+        }
+
+        /// <summary>
+        /// A window connected to the database and the shop, with the configuration saved.
+        /// </summary>
+        private MainWindow Connected(ShopType shop)
+        {
+            Stands.Sql("INSERT INTO __config (cfg_key, cfg_val) VALUES ('magazyn', '1'), ('operator', '1'), ('dok_platnosc', '1'), ('cennik', '1'), ('dok_proforma', '2'), ('dok_proforma_n', '3'), ('dok_zamow', '4'), ('dok_zamow_n', '5')");
+            var window = Window(shop);
+            Ui.Click(window.Logowanie, "btPolacz_obsp");
+            Connect(window);
+            return window;
+        }
+
+        private static Exporter Tab(MainWindow window, int index)
+        {
+            Ui.Run(() => Ui.Get<TabControl>(window, "_tabs").SelectedIndex = index);
+            Ui.WaitFor(() => Ui.Get<TabControl>(window, "_tabs").SelectedIndex == index);
+            return Ui.Run(() => (Exporter)Ui.Get<TabControl>(window, "_tabs").SelectedTab.Controls[0]);
+        }
+
+        private static string[] Import(Exporter exporter, ImportType type)
+        {
+            Ui.Run(() => exporter.lb_log.Items.Clear());
+            Ui.Await(() => exporter.Import(type));
+            return Ui.Run(() => exporter.lb_log.Items.Cast<string>().ToArray());
+        }
+
+        private static string Column(string sql)
+        {
+            return (string)Stands.Sql($"SELECT string_agg(x, ', ' ORDER BY x) FROM ({sql}) AS t(x)");
+        }
+
+        [Theory]
+        [InlineData(ShopType.PrestaShop)]
+        [InlineData(ShopType.WooCommerce)]
+        public void ShopLoginStoresTheConnectionAndAWrongKeyFails(ShopType shop)
+        {
+            var window = Window(shop);
+            var presenter = new LoginPresenter(new ObspProvider(), new WooProvider(), new PrestaProvider(), window.Logowanie);
+            Assert.ThrowsAny<Exception>(() => presenter.TryConnectShopAsync(new Connection { Server = Server, Login = "zly", Password = Stands.WooSecret }).GetAwaiter().GetResult());
+            Assert.DoesNotContain(Server, File.ReadAllText("configure.ini"));
+            if (shop == ShopType.WooCommerce)
+            {
+                Ui.Text(window.Logowanie, "tbHaslo_presta", "");
+                Assert.False(Ui.Run(() => Ui.Get<Button>(window.Logowanie, "btPolacz_presta").Enabled));
+                Ui.Text(window.Logowanie, "tbHaslo_presta", Stands.WooSecret);
+            }
+
+            Connect(window);
+            Assert.True(window.FirstLogin);
+            Assert.Contains(shop == ShopType.PrestaShop ? $"PrestaShop = {Server}#{Stands.PrestaKey}" : $"WooCommerce = {Server}#{Stands.WooKey}#{Stands.WooSecret}", File.ReadAllText("configure.ini"));
+
+            var again = Ui.Window();
+            Assert.Equal(shop, again.Logowanie.ShopType);
+            Assert.Equal(Server, Ui.Run(() => Ui.Get<TextBox>(again.Logowanie, "tbAdres_presta").Text));
+        }
+
+        [Theory]
+        [InlineData(ShopType.PrestaShop, "Koszulka Czerwony M, Koszulka Niebieski M, Kubek", "PSORDER01 Koszulka Niebieski M 1.000 49.20, PSORDER01 Kubek 2.000 12.30, PSORDER02 Koszulka Niebieski M 3.000 49.20")]
+        [InlineData(ShopType.WooCommerce, "Herbata, Książka, Zeszyt", "wc_order_A1 Książka 1.000 43.09, wc_order_A2 Książka 2.000 46.28")]
+        public void SyncJobsCopyEachRecordOnce(ShopType shop, string shopProducts, string orderLines)
+        {
+            Stands.Sql("INSERT INTO klient (spelnanazwa, snazwaskrocona, simie, snazwisko, semail) VALUES ('Zofia Krawczyk', 'Zofia Krawczyk', 'Zofia', 'Krawczyk', 'zofia@example.com')");
+            Stands.Sql("INSERT INTO __towary (kod_towaru, nazwa_towaru, jm_id, stawka_id, stan, cena_sp) VALUES ('OB1', 'Długopis', 1, 1, 7, 2.46)");
+            var window = Connected(shop);
+            var kontrahenci = Tab(window, 2);
+            var towary = Tab(window, 3);
+            var zamowienia = Tab(window, 4);
+            Assert.False(Ui.Run(() => Ui.Get<Button>(zamowienia, "btExportujDoPresta").Visible));
+
+            for (var run = 0; run < 2; run++)
+            {
+                var log = Import(kontrahenci, ImportType.ImportObsp).Concat(Import(kontrahenci, ImportType.ImportShop))
+                    .Concat(Import(towary, ImportType.ImportObsp)).Concat(Import(towary, ImportType.ImportShop))
+                    .Concat(Import(zamowienia, ImportType.ImportObsp)).ToArray();
+                Assert.DoesNotContain(log, line => line.StartsWith("[Błąd]"));
+                Assert.Equal(run == 0 ? 5 : 0, log.Count(line => line.StartsWith("[Porównanie]") && !line.EndsWith("(0)")));
+            }
+
+            var customers = shop == ShopType.PrestaShop ? (Func<Task<List<VCustomer>>>)window.PrestaProvider.GetCustomersAsync : window.WooProvider.GetCustomersAsync;
+            var products = shop == ShopType.PrestaShop ? (Func<Task<List<VProduct>>>)window.PrestaProvider.GetProductsAsync : window.WooProvider.GetProductsAsync;
+            Assert.Equal(shop == ShopType.PrestaShop ? "anna@example.com, jan.kowalski@example.com, zofia@example.com" : "ewa@example.com, marek@example.com, zofia@example.com", Column("SELECT semail FROM klient WHERE semail <> ''"));
+            Assert.Contains("zofia@example.com", Task.Run(customers).Result.Select(c => c.Email));
+            Assert.Equal("Długopis, " + shopProducts, Column("SELECT nazwa_towaru FROM __towary"));
+            Assert.Contains("Długopis", Task.Run(products).Result.Select(p => p.Name));
+            Assert.Equal(orderLines, Column("SELECT _origguid || ' ' || nazwa_towaru || ' ' || ilosc || ' ' || cena FROM zm_ JOIN zm_poz ON zm_id = zm_._id JOIN __towary ON towar_guid = __towary._guid"));
+        }
+    }
+}
