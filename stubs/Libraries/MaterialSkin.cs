@@ -28,5 +28,14 @@ namespace MaterialSkin.Controls
         public Point MouseLocation { get; set; }
         public MouseState MouseState { get; set; }
         public bool Ripple { get; set; }
+
+        /// <summary>
+        /// The material check box draws on its parent's background, whatever colour is set.
+        /// </summary>
+        public override Color BackColor
+        {
+            get { return Parent?.BackColor ?? base.BackColor; }
+            set { }
+        }
     }
 }

@@ -3,6 +3,7 @@ using Konektor.Config.Model;
 using Konektor.Model;
 using Konektor.Presenter;
 using Konektor.PrestaShop;
+using Konektor.Prestashop;
 using Konektor.View;
 using System;
 using System.Collections.Generic;
@@ -126,7 +127,61 @@ namespace Konektor.Tests
             Assert.Contains("zofia@example.com", Task.Run(customers).Result.Select(c => c.Email));
             Assert.Equal("Długopis, " + shopProducts, Column("SELECT nazwa_towaru FROM __towary"));
             Assert.Contains("Długopis", Task.Run(products).Result.Select(p => p.Name));
+            if (shop == ShopType.PrestaShop)
+            {
+                var prestashop = new VPrestashop(Server, Stands.PrestaKey);
+                var added = prestashop.GetProduct().Single(p => p.Name == "Długopis");
+                Assert.Equal(new[] { "5", "8", "7" }, Task.Run(() => prestashop.GetStockAvailable()).Result.Select(s => s.Quantity));
+                Assert.Equal(added.Id.ToString(), Task.Run(() => prestashop.GetStockAvailable()).Result.Last().IdProduct);
+            }
             Assert.Equal(orderLines, Column("SELECT _origguid || ' ' || nazwa_towaru || ' ' || ilosc || ' ' || cena FROM zm_ JOIN zm_poz ON zm_id = zm_._id JOIN __towary ON towar_guid = __towary._guid"));
+        }
+    
+        [Fact]
+        public void CustomersMatchByEmailOrCompanyNameIntoObspAndByEmailIntoTheShop()
+        {
+            Stands.Sql("INSERT INTO klient (spelnanazwa, snazwaskrocona, simie, snazwisko, semail) VALUES ('Jan Kowalski', 'Jan Kowalski', 'Jan', 'Kowalski', 'JAN.KOWALSKI@EXAMPLE.COM'), ('Nowak', 'Nowak Sp. z o.o.', 'Anna', 'Nowak', 'biuro@nowak.pl')");
+            var kontrahenci = Tab(Connected(ShopType.PrestaShop), 2);
+
+            Assert.Contains("[Porównanie] Znaleziono nowych kontrahentów (0)", Import(kontrahenci, ImportType.ImportObsp));
+            var log = Import(kontrahenci, ImportType.ImportShop);
+            Assert.Contains("[Porównanie] Znaleziono nowych kontrahentów (1)", log);
+            Assert.Contains("Dodano klienta [Anna, Nowak]", log);
+        }
+
+        [Fact]
+        public void ProductsNeedingTheSameNewUnitAndTaxRateCreateThemOnce()
+        {
+            Stands.Sql("DELETE FROM jednmiar");
+            Import(Tab(Connected(ShopType.WooCommerce), 3), ImportType.ImportObsp);
+
+            Assert.Equal("szt", Column("SELECT snazwa FROM jednmiar"));
+            Assert.Equal("0.08, 0.23", Column("SELECT sstawkapodatkulubcla FROM stawki_p"));
+            Assert.Equal("Herbata 0.23 15.99, Książka 0.08 39.90, Zeszyt 0.08 4.50", Column("SELECT nazwa_towaru || ' ' || stawka || ' ' || cena_sp FROM __towary"));
+        }
+
+        [Fact]
+        public void OrdersAddTheirMissingCustomerAndProductsOnceUnderTheCatalogueNames()
+        {
+            var window = Connected(ShopType.PrestaShop);
+            Import(Tab(window, 4), ImportType.ImportObsp);
+            Assert.Equal("jan.kowalski@example.com", Column("SELECT semail FROM klient WHERE semail <> ''"));
+            Assert.Equal("Koszulka Niebieski M 49.20, Kubek 12.30", Column("SELECT nazwa_towaru || ' ' || cena_sp FROM __towary"));
+            Assert.Equal(2L, Stands.Sql("SELECT count(*) FROM zm_"));
+
+            Assert.Contains("[Porównanie] Znaleziono nowych produktów (1)", Import(Tab(window, 3), ImportType.ImportObsp));
+            Assert.Equal("ps_KOSZ ps_KOSZ-CZ-M ps_KUB-1 Koszulka Czerwony M 49.20", Column("SELECT string_agg(kod_towaru, ' ' ORDER BY kod_towaru) || ' ' || max(nazwa_towaru || ' ' || cena_sp) FILTER (WHERE nazwa_towaru LIKE '%Czerwony%') FROM __towary"));
+        }
+
+        [Fact]
+        public async Task WooListsAreReadPageByPageToTheFirstEmptyPage()
+        {
+            var provider = new WooProvider();
+            provider.Init(new WooConnection { Server = Server, Token = Stands.WooKey, Secret = Stands.WooSecret });
+            for (var i = 0; i < 98; i++)
+                await provider.AddProductAsync(new VProduct { Name = $"Produkt {i}", Price = 1 });
+
+            Assert.Equal(101, (await provider.GetProductsAsync()).Select(p => p.Name).Distinct().Count());
         }
     }
 }

@@ -249,7 +249,7 @@ namespace Konektor.PrestaShop
             this.groupBox2.Size = new System.Drawing.Size(332, 494);
             this.groupBox2.TabIndex = 1;
             this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "Logowanie do sklepu PrestaShop / WooCommerce";
+            this.groupBox2.Text = "Logowanie do e-sklepu";
             // 
             // PanelStatus_presta
             // 
