@@ -3,6 +3,7 @@ using Npgsql;
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -100,6 +101,7 @@ namespace Konektor.Tests
             thread.Start();
             ready.Wait();
             _host = host;
+            AppDomain.CurrentDomain.DomainUnload += (sender, e) => Run(() => { foreach (var form in Application.OpenForms.Cast<Form>().ToList()) form.Dispose(); Application.ExitThread(); });
         }
 
         public static T Run<T>(Func<T> func)
