@@ -50,7 +50,7 @@ namespace Konektor.PrestaShop
         // InvalidOperationException, which the save handler reports.
         public VWarehouse ActiveWarehouse
         {
-            get { return _warehouses.Where(w => w.Name == (string)cb_Magazyn.SelectedItem).First(); }
+            get { return _warehouses.Find(w => w.Id == GetSelectedWarehouseId()); }
             set { cb_Magazyn.SelectedItem = value?.Name; }
         }
         public VOperator ActiveOperator
