@@ -85,8 +85,9 @@ namespace ShopServer
                 }
                 return (201, new JObject { [singular] = record }.ToString());
             }
+            // As the web service does, a list without display=full holds the records' ids only.
             if (path.Length == 1)
-                return (200, new JObject { [resource] = records }.ToString());
+                return (200, new JObject { [resource] = request.QueryString["display"] == "full" ? records : new JArray(records.Select(r => new JObject { ["id"] = r["id"] })) }.ToString());
 
             var found = records.FirstOrDefault(r => r["id"].ToString() == path[1]);
             if (found == null)

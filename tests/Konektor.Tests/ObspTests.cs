@@ -118,16 +118,16 @@ namespace Konektor.Tests
             var customer = await provider.AddCustomerAsync(new VCustomer { Firstname = "Jan", LastName = "Kowalski", CompanyName = "Przedsiębiorstwo Handlowe Kowalski", TaxId = "PL 123-456-32-18", PhoneNumber = "500 100 200", Email = "jan@example.com", Street = "Długa 5", ZipCode = "80-001", City = "Gdańsk", Country = "PL" });
             var product = await provider.AddProductAsync(new VProduct { Code = "K1", Name = "Kubek", TaxId = 1, UnitId = 1, Price = 12.30m });
 
-            Assert.Equal("Przedsiębiorstwo Han", Stands.Sql($"SELECT snazwaskrocona FROM klient WHERE _guid = '{customer.Guid}'"));
-            Assert.Equal("1234563218", Stands.Sql($"SELECT snip FROM klient WHERE _id = {customer.Id}"));
-            Assert.Equal("szt 0.23", Stands.Sql($"SELECT jm_nazwa || ' ' || stawka FROM __towary WHERE _guid = '{product.Guid}'"));
+            Assert.Equal("Przedsiębiorstwo Han", Stands.Sql("SELECT snazwaskrocona FROM klient WHERE _guid = @p0", customer.Guid));
+            Assert.Equal("1234563218", Stands.Sql("SELECT snip FROM klient WHERE _id = @p0", customer.Id));
+            Assert.Equal("szt 0.23", Stands.Sql("SELECT jm_nazwa || ' ' || stawka FROM __towary WHERE _guid = @p0", product.Guid));
             var listed = (await provider.GetProductsAsync()).Single();
             Assert.Equal((0.23, 12.30m), (listed.Tax, listed.Price));
 
             product.Quantity = 2;
             await provider.AddOrderAsync(new VOrder { Reference = "ZAM1", Customer = customer, Products = new List<VProduct> { product } });
             Assert.Equal("ZAM1", (await provider.GetOrdersAsync()).Single().Reference);
-            Assert.Equal("2.000 12.30", Stands.Sql($"SELECT ilosc || ' ' || cena FROM zm_poz JOIN zm_ ON _id = zm_id WHERE klient_guid = '{customer.Guid}' AND towar_guid = '{product.Guid}'"));
+            Assert.Equal("2.000 12.30", Stands.Sql("SELECT ilosc || ' ' || cena FROM zm_poz JOIN zm_ ON _id = zm_id WHERE klient_guid = @p0 AND towar_guid = @p1", customer.Guid, product.Guid));
         }
     }
 }

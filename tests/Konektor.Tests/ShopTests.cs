@@ -101,7 +101,7 @@ namespace Konektor.Tests
 
         [Theory]
         [InlineData(ShopType.PrestaShop, "Koszulka Czerwony M, Koszulka Niebieski M, Kubek", "PSORDER01 Koszulka Niebieski M 1.000 49.20, PSORDER01 Kubek 2.000 12.30, PSORDER02 Koszulka Niebieski M 3.000 49.20")]
-        [InlineData(ShopType.WooCommerce, "Herbata, Książka, Zeszyt", "wc_order_A1 Książka 1.000 43.09, wc_order_A2 Książka 2.000 46.28")]
+        [InlineData(ShopType.WooCommerce, "Herbata, Książka, Zeszyt", "wc_order_A1 Książka 1.000 43.09, wc_order_A2 Książka 2.000 43.09")]
         public void SyncJobsCopyEachRecordOnce(ShopType shop, string shopProducts, string orderLines)
         {
             Stands.Sql("INSERT INTO klient (spelnanazwa, snazwaskrocona, simie, snazwisko, semail) VALUES ('Zofia Krawczyk', 'Zofia Krawczyk', 'Zofia', 'Krawczyk', 'zofia@example.com')");
@@ -129,6 +129,7 @@ namespace Konektor.Tests
             Assert.Contains("Długopis", Task.Run(products).Result.Select(p => p.Name));
             if (shop == ShopType.PrestaShop)
             {
+                Assert.Equal("Gdańsk Długa 5 500100200", Column("SELECT smiasto || ' ' || sulica || ' ' || stelefon FROM klient WHERE smiasto <> ''"));
                 var prestashop = new VPrestashop(Server, Stands.PrestaKey);
                 var added = prestashop.GetProduct().Single(p => p.Name == "Długopis");
                 Assert.Equal(new[] { "5", "8", "7" }, Task.Run(() => prestashop.GetStockAvailable()).Result.Select(s => s.Quantity));

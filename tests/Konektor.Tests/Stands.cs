@@ -68,13 +68,20 @@ namespace Konektor.Tests
                 throw new Exception($"{file} {args}: {process.ExitCode}");
         }
 
-        public static object Sql(string sql)
+        /// <summary>
+        /// Runs the SQL with the values as parameters @p0, @p1, … and returns the first cell.
+        /// </summary>
+        public static object Sql(string sql, params object[] values)
         {
             using (var connection = new NpgsqlConnection("Server=localhost;Port=5432;User Id=varicouser;Password=<DB_PASSWORD>;Database=valdaza_o_konektortest"))
             {
                 connection.Open();
                 using (var command = new NpgsqlCommand(sql, connection))
+                {
+                    for (var i = 0; i < values.Length; i++)
+                        command.Parameters.AddWithValue("p" + i, values[i]);
                     return command.ExecuteScalar();
+                }
             }
         }
     }

@@ -193,7 +193,7 @@ namespace Konektor.Model
                     {
                         var product = new VProduct
                         {
-                            Price = (p.price ?? 0) + (p.total_tax ?? 0),
+                            Price = (p.price ?? 0) + (p.total_tax ?? 0) / (p.quantity ?? 1),
                             Quantity = p.quantity ?? 1,
                             Name = p.name,
                             Unit = "szt",

@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 namespace Konektor.Prestashop
 {
     /// <summary>
-    /// One shop customer. The web service sends no address with it, so Address stays null unless set.
+    /// One shop customer. The web service sends no address with it; VPrestashop attaches the customer's address, or null when there is none.
     /// </summary>
     public class Customer
     {

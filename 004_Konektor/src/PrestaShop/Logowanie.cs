@@ -172,7 +172,6 @@ namespace Konektor.PrestaShop
                 btPolacz_obsp.Enabled = false;
                 btPolacz_obsp.FlatStyle = FlatStyle.System;
                 StatusObsp = true;
-                // The password is stored as typed when saving is checked.
                 if (cbSave_obsp.Checked)
                 {
                     ObSpConnection.Login = tbUzytkownik_obsp.Text;
@@ -197,6 +196,13 @@ namespace Konektor.PrestaShop
             {
                 // The presenter stores a working connection in configure.ini.
                 await _presenter.TryConnectShopAsync(new Connection { Server = tbAdres_presta.Text, Login = tbLogin_presta.Text, Password = tbHaslo_presta.Text });
+                if (ShopType == ShopType.PrestaShop)
+                {
+                    _availableMethod = new Prestashop.VPrestashop(tbAdres_presta.Text, tbLogin_presta.Text, 10000).GetAvailableMethod();
+                    // Missing resources only raise warnings, not exceptions, so the shop is still
+                    // marked as connected.
+                    ValidAvaibleMethod();
+                }
                 lbStatus_presta.Text = "Połączono";
                 PanelStatus_presta.BackColor = Color.Green;
                 btPolacz_presta.Enabled = false;

@@ -320,7 +320,7 @@ namespace Konektor.Prestashop
         #endregion
         public async Task<List<StockAvailable>> GetStockAvailable()
         {
-            var model = await ExecuteAsync<StockAvailableCollectionModel>(Method.GET, "api/stock_availables?output_format=JSON");
+            var model = await ExecuteAsync<StockAvailableCollectionModel>(Method.GET, "api/stock_availables?display=full&output_format=JSON");
             return model.StockAvailables;
         }
 
@@ -344,12 +344,17 @@ namespace Konektor.Prestashop
 
         public List<Customer> GetCustomer()
         {
-            return Execute<CustomersModel>(Method.GET, "api/customers?display=full&output_format=JSON").Customer;
+            var customers = Execute<CustomersModel>(Method.GET, "api/customers?display=full&output_format=JSON").Customer;
+            var addresses = GetAddress();
+            customers.ForEach(c => c.Address = addresses.FirstOrDefault(a => a.IdCustomer == c.Id.ToString()));
+            return customers;
         }
 
         public Customer GetCustomer(int id)
         {
-            return Execute<CustomerModel>(Method.GET, string.Format("api/customers/{0}?output_format=JSON",id)).Customer;
+            var customer = Execute<CustomerModel>(Method.GET, string.Format("api/customers/{0}?output_format=JSON",id)).Customer;
+            customer.Address = GetAddress().FirstOrDefault(a => a.IdCustomer == id.ToString());
+            return customer;
         }
 
         public async Task AddCustomer(string firstname, string lastname, string mail, string street,string housenumber, string city, string phone , string zipcode)
