@@ -36,6 +36,8 @@ namespace Konektor.Config
                 // "x#srv:5433:abc" gives Server "srv", Port 5433 and Database "valdaza_o_abc". A
                 // value without '#' throws here and is reported through the catch below.
                 var dbAddress = data["connections"]["main"].Split('#')[1].Split(':');
+                returnValue.Login = data["connections"]["login"];
+                returnValue.Password = data["connections"]["password"];
                 // Any other segment count leaves Server and Database null and Port 0, and no error
                 // is raised.
                 switch (dbAddress.Count()) // jeżeli jest podany nr portu postgresa to używamy go. W przeciwnym razie używamy domyślnego portu 5432

@@ -1,5 +1,4 @@
 using Konektor.Common;
-using Konektor.Config.Model;
 using Konektor.Model;
 using Konektor.Presenter;
 using Konektor.PrestaShop;
@@ -41,7 +40,8 @@ namespace Konektor.Tests
         public void LoginToTheDatabaseOpensTheOtherTabsAndAWrongDatabaseFails()
         {
             var presenter = new LoginPresenter(new ObspProvider(), new WooProvider(), new PrestaProvider(), _window.Logowanie);
-            var wrong = new ObSpConnection { Server = "localhost", Port = 5432, Database = "valdaza_o_brak" };
+            var wrong = new Config.VConfig().ObSpConnection;
+            wrong.Database = "valdaza_o_brak";
             Assert.Throws<PostgresException>(() => presenter.TryConnectObsp(wrong));
             Assert.False(_window.FirstLogin);
 

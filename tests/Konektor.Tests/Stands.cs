@@ -38,7 +38,7 @@ namespace Konektor.Tests
             _shop.StandardOutput.ReadLine();
             var folder = Path.Combine(Path.GetTempPath(), "konektor-tests");
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "configure.ini"), "[connections]\nmain=test#localhost:5432:konektortest\n\n[e-shop]\n");
+            File.WriteAllText(Path.Combine(folder, "configure.ini"), "[connections]\nmain=test#localhost:5432:konektortest\nlogin=varicouser\npassword=<DB_PASSWORD>\n\n[e-shop]\n");
             Environment.CurrentDirectory = folder;
         }
 

@@ -24,15 +24,15 @@ namespace Konektor.Tests
 
         private static void Ini(string main, string shop = "")
         {
-            File.WriteAllText("configure.ini", $"[connections]\nmain={main}\n\n[e-shop]\n{shop}\n");
+            File.WriteAllText("configure.ini", $"[connections]\nmain={main}\nlogin=uzytkownik\npassword=haslo\n\n[e-shop]\n{shop}\n");
         }
 
         [Fact]
-        public void DatabaseAddressHasTwoOrThreePartsAfterTheHash()
+        public void DatabaseAddressHasTwoOrThreePartsAfterTheHashAndTheLoginComesFromTheFile()
         {
             Ini("x#srv:abc");
             var connection = new VConfig().ObSpConnection;
-            Assert.Equal(("srv", 5432, "valdaza_o_abc"), (connection.Server, connection.Port, connection.Database));
+            Assert.Equal(("srv", 5432, "valdaza_o_abc", "uzytkownik", "haslo"), (connection.Server, connection.Port, connection.Database, connection.Login, connection.Password));
 
             Ini("x#srv:5433:abc");
             connection = new VConfig().ObSpConnection;

@@ -67,13 +67,11 @@ namespace Konektor.Config.Model
         public int Port { get; set; }
 
         /// <summary>
-        /// Login and Password are fixed here. Server, Port and Database are filled in from the
-        /// settings file by VConfig.
+        /// Login, Password, Server, Port and Database are filled in from the settings file by
+        /// VConfig.
         /// </summary>
         public ObSpConnection()
         {
-            Login = "varicouser";
-            Password = "<DB_PASSWORD>";
         }
     }
 }
