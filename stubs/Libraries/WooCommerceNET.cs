@@ -156,7 +156,7 @@ namespace WooCommerceNET.WooCommerce.v3
 
     public class OrderLineItem
     {
-        public int? id { get; set; }
+        public int? product_id { get; set; }
         public string name { get; set; }
         public decimal? quantity { get; set; }
         public decimal? price { get; set; }

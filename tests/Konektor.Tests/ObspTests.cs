@@ -52,8 +52,9 @@ namespace Konektor.Tests
         }
 
         [Fact]
-        public void ConfigurationLoadStoresTheMissingDefaults()
+        public void ConfigurationLoadStoresTheMissingDefaultsAndSkipsAMissingPriceList()
         {
+            Stands.Sql("INSERT INTO __config (cfg_key, cfg_val) VALUES ('cennik', '99')");
             Login();
             Assert.False(Ui.Await(() => Konfiguracja.CheckCorrectCofing()));
 

@@ -11,6 +11,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using WooCommerceNET;
 using Xunit;
 
 namespace Konektor.Tests
@@ -141,12 +142,14 @@ namespace Konektor.Tests
         [Fact]
         public void CustomersMatchByEmailOrCompanyNameIntoObspAndByEmailIntoTheShop()
         {
-            Stands.Sql("INSERT INTO klient (spelnanazwa, snazwaskrocona, simie, snazwisko, semail) VALUES ('Jan Kowalski', 'Jan Kowalski', 'Jan', 'Kowalski', 'JAN.KOWALSKI@EXAMPLE.COM'), ('Nowak', 'Nowak Sp. z o.o.', 'Anna', 'Nowak', 'biuro@nowak.pl')");
+            Stands.Sql("INSERT INTO klient (spelnanazwa, snazwaskrocona, simie, snazwisko, semail) VALUES ('Piotr Lis', '', 'Piotr', 'Lis', 'piotr@example.com'), ('Nowak', 'Nowak Sp. z o.o.', 'Anna', 'Nowak', 'biuro@nowak.pl')");
             var kontrahenci = Tab(Connected(ShopType.PrestaShop), 2);
 
+            Assert.Contains("Dodano klienta [Jan, Kowalski]", Import(kontrahenci, ImportType.ImportObsp));
+            Stands.Sql("UPDATE klient SET semail = upper(semail) WHERE simie = 'Jan'");
             Assert.Contains("[Porównanie] Znaleziono nowych kontrahentów (0)", Import(kontrahenci, ImportType.ImportObsp));
             var log = Import(kontrahenci, ImportType.ImportShop);
-            Assert.Contains("[Porównanie] Znaleziono nowych kontrahentów (1)", log);
+            Assert.Contains("[Porównanie] Znaleziono nowych kontrahentów (2)", log);
             Assert.Contains("Dodano klienta [Anna, Nowak]", log);
         }
 
@@ -154,11 +157,19 @@ namespace Konektor.Tests
         public void ProductsNeedingTheSameNewUnitAndTaxRateCreateThemOnce()
         {
             Stands.Sql("DELETE FROM jednmiar");
+            new WooCommerceNET.WooCommerce.v3.WCObject(new RestAPI($"{Server}/wp-json/wc/v3/", Stands.WooKey, Stands.WooSecret)).Product.Add(new WooCommerceNET.WooCommerce.v3.Product { name = "Mapa", price = 20, tax_class = "zero-rate" }).Wait();
             Import(Tab(Connected(ShopType.WooCommerce), 3), ImportType.ImportObsp);
 
             Assert.Equal("szt", Column("SELECT snazwa FROM jednmiar"));
-            Assert.Equal("0.08, 0.23", Column("SELECT sstawkapodatkulubcla FROM stawki_p"));
-            Assert.Equal("Herbata 0.23 15.99, Książka 0.08 39.90, Zeszyt 0.08 4.50", Column("SELECT nazwa_towaru || ' ' || stawka || ' ' || cena_sp FROM __towary"));
+            Assert.Equal("0, 0.08, 0.23", Column("SELECT sstawkapodatkulubcla FROM stawki_p"));
+            Assert.Equal("Herbata 0.23 15.99, Książka 0.08 39.90, Mapa 0 20.00, Zeszyt 0.08 4.50", Column("SELECT nazwa_towaru || ' ' || stawka || ' ' || cena_sp FROM __towary"));
+        }
+
+        [Fact]
+        public void WooOrderLinesAddTheirProductUnderItsCatalogueCode()
+        {
+            Import(Tab(Connected(ShopType.WooCommerce), 4), ImportType.ImportObsp);
+            Assert.Equal("wc_2", Column("SELECT kod_towaru FROM __towary"));
         }
 
         [Fact]

@@ -90,7 +90,8 @@ namespace Konektor.Model
                 }
                 else
                 {
-                    product.Tax = double.Parse(tax.Find(t => t._class == w.tax_class).rate, CultureInfo.InvariantCulture) / 100;
+                    // A class with no PL rate gives 0, as for "standard" above.
+                    product.Tax = double.Parse(tax.Find(t => t._class == w.tax_class)?.rate ?? "0", CultureInfo.InvariantCulture) / 100;
                 }
 
                 return product;
@@ -197,7 +198,7 @@ namespace Konektor.Model
                             Quantity = p.quantity ?? 1,
                             Name = p.name,
                             Unit = "szt",
-                            Code = $"wc_{p.id}"
+                            Code = $"wc_{p.product_id}"
                         };
 
                         return product;

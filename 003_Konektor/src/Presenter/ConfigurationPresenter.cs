@@ -122,7 +122,8 @@ namespace Konektor.Presenter
                 {
                     _view.ActivePriceList = new VPriceList
                     {
-                        Name = pl.Find(p => p.Id == int.Parse(priceList.Value)).Name,
+                        // A saved list no longer in the warehouse's lists leaves the box unselected.
+                        Name = pl.Find(p => p.Id == int.Parse(priceList.Value))?.Name,
                         Id = int.Parse(priceList.Value)
                     };
                 }

@@ -157,20 +157,19 @@ namespace Konektor.Presenter
             List<VCustomer> compare;
             if (type == ImportType.ImportObsp)
             {
-                // Shop to local: a shop customer counts as existing when its email or its company
-                // name matches a local one, ignoring case.
+                // Shop to local: a shop customer counts as existing when its email or its non-empty
+                // company name matches a local one, ignoring case.
                 compare = shop
-                    .Where(c => !obsp.Any(o => o.Email.ToUpper() == c.Email.ToUpper() || o.CompanyName.ToUpper() == c.CompanyName?.ToUpper()))
+                    .Where(c => !obsp.Any(o => o.Email.ToUpper() == c.Email.ToUpper() || (!string.IsNullOrEmpty(c.CompanyName) && o.CompanyName.ToUpper() == c.CompanyName.ToUpper())))
                     .ToList();
             }
             else
             {
                 // Local to shop: matching is by email only. DistinctBy keeps the first local
-                // record per email so one address is not sent twice, but its key is
-                // case-sensitive.
+                // record per email, ignoring case, so one address is not sent twice.
                 compare = obsp
                     .Where(c => !shop.Any(o => o.Email.ToUpper() == c.Email.ToUpper()))
-                    .DistinctBy(c => c.Email).ToList();
+                    .DistinctBy(c => c.Email.ToUpper()).ToList();
             }
             _exporter.Log($"[Porównanie] Znaleziono nowych kontrahentów ({compare.Count})");
 
