@@ -69,16 +69,23 @@ namespace Konektor.Tests
         }
 
         [Fact]
-        public void WarehouseWithoutPriceListGetsTheDefaultOne()
+        public void WarehouseWithoutPriceListGetsTheDefaultOneAndSavingWaitsForItsBoxes()
         {
             Login();
             Ui.Await(() => Konfiguracja.CheckCorrectCofing());
+            Ui.Run(() =>
+            {
+                foreach (var box in new[] { "cb_Cennik", "cb_DokProformaBrutto", "cb_DokProformaNetto", "cb_DokZamowienBrutto", "cb_DokZamowienNetto" })
+                    Ui.Get<ComboBox>(Konfiguracja, box).SelectedIndex = 0;
+            });
+            Assert.True(Ui.Run(() => Ui.Get<Button>(Konfiguracja, "btZapiszZmiany").Enabled));
             Ui.Await(() =>
             {
                 Ui.Get<ComboBox>(Konfiguracja, "cb_Magazyn").SelectedItem = "Magazyn sklepowy";
                 return Ui.Get<Task>(Konfiguracja, "_warehouseConfig");
             });
 
+            Assert.False(Ui.Run(() => Ui.Get<Button>(Konfiguracja, "btZapiszZmiany").Enabled));
             Assert.Equal(new[] { "Cennik podstawowy" }, Items("cb_Cennik"));
             Assert.Equal("Cennik podstawowy", Stands.Sql("SELECT snazwagrupy FROM gcs WHERE _sect = '00000002'"));
             Assert.Equal(new[] { "Proforma netto" }, Items("cb_DokProformaNetto"));

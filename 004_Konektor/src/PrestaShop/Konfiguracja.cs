@@ -264,6 +264,10 @@ namespace Konektor.PrestaShop
         /// </summary>
         private void cb_Magazyn_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // The boxes that depend on the warehouse are refilled, so saving waits until they are
+            // chosen again.
+            btZapiszZmiany.Enabled = false;
+            btZapiszZmiany.FlatStyle = FlatStyle.System;
             // Refilling the box clears its selection first; there is nothing to load for that.
             if (cb_Magazyn.SelectedIndex != -1)
                 _warehouseConfig = MagazynIsSet();
@@ -271,7 +275,7 @@ namespace Konektor.PrestaShop
 
         private void cb_Operator_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Only enables the button. None of these handlers disable it again.
+            // Only enables the button. A new warehouse choice disables it again.
             if (CheckIfAllFilled())
             {
                 btZapiszZmiany.Enabled = true;

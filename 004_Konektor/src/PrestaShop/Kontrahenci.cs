@@ -45,9 +45,8 @@ namespace Konektor.PrestaShop
           bool addCustomer = false;
           if (!string.IsNullOrEmpty(customer.Email))
           {
-            // This email comparison is exact and case-sensitive, unlike the upper-cased match used
-            // in the other direction.
-            if (!this._customerPrestaShop.Exists(p => p.Email == customer.Email))
+            // Emails are compared ignoring case, as in the other direction.
+            if (!this._customerPrestaShop.Exists(p => p.Email.ToUpper() == customer.Email.ToUpper()))
             {
               addCustomer = true;
             }

@@ -10,7 +10,9 @@ namespace Konektor.PrestaShop
         /// </summary>
         public static string WriteException(Exception ex)
         {
-            var file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), Path.GetTempFileName());
+            var folder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            Directory.CreateDirectory(folder);
+            var file = Path.Combine(folder, Path.GetRandomFileName());
             File.AppendAllText(file, ex.StackTrace);
             return file;
         }

@@ -190,13 +190,14 @@ namespace Konektor.Prestashop
             try
             {
                 // A non-success status arrives as a WebException. Its response body becomes the
-                // message of a plain Exception.
+                // message of a plain Exception; one with no reply, such as a timeout, is rethrown.
                 // Closing the reply frees its connection for the next request.
                 using (var reader = new System.IO.StreamReader(request.GetResponse().GetResponseStream()))
                     return JsonConvert.DeserializeObject<T>(reader.ReadToEnd());
             }
             catch (System.Net.WebException ex)
             {
+                if (ex.Response == null) throw;
                 using (System.IO.Stream stream = ex.Response.GetResponseStream())
                 using (System.IO.StreamReader reader = new System.IO.StreamReader(stream))
                     throw new Exception(reader.ReadToEnd());

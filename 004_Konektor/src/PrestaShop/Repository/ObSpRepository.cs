@@ -31,9 +31,13 @@ namespace Konektor.PrestaShop.Repository
             }
         }
 
+        /// <summary>
+        /// Returns null while no connection is stored.
+        /// </summary>
         public ObspProvider GetObspProvider()
         {
             var conn = GetConnection();
+            if (conn == null) return null;
             // The provider takes the port as text.
             return new ObspProvider(conn.Server, conn.Port.ToString(), conn.Login, conn.Password, conn.Database);
         }

@@ -31,9 +31,13 @@ namespace Konektor.PrestaShop.Repository
             }
         }
 
+        /// <summary>
+        /// Returns null while no connection is stored.
+        /// </summary>
         public RestSharpClient GetRestConnection()
         {
             var conn = GetConnection();
+            if (conn == null) return null;
             // Only server and login reach the client.
             return new RestSharpClient(conn.Server, conn.Login, 10000);
         }
