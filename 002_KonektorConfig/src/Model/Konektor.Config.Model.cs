@@ -61,17 +61,12 @@ namespace Konektor.Config.Model
         }
     }
 
+    /// <summary>
+    /// Login, Password, Server, Port and Database are filled in from the settings file by VConfig.
+    /// </summary>
     public class ObSpConnection : Connection
     {
         public string Database { get; set; }
         public int Port { get; set; }
-
-        /// <summary>
-        /// Login, Password, Server, Port and Database are filled in from the settings file by
-        /// VConfig.
-        /// </summary>
-        public ObSpConnection()
-        {
-        }
     }
 }
