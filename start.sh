@@ -5,9 +5,9 @@ set -e
 cd "$(dirname "$0")"
 port="${SHOP_PORT:-8080}"
 bash stubs/obsp/setup.sh
-dotnet build 003_Konektor/Konektor.csproj -nologo -v q -clp:ErrorsOnly
+dotnet build Konektor/Konektor.csproj -nologo -v q -clp:ErrorsOnly
 dotnet build stubs/ShopServer/ShopServer.csproj -nologo -v q -clp:ErrorsOnly
 mono stubs/ShopServer/bin/Debug/net48/ShopServer.exe "$port" stubs/ShopServer/shop.json &
 trap "kill $!" EXIT
-cd 003_Konektor/bin/Debug/net48
+cd Konektor/bin/Debug/net48
 MONO_IOMAP=all mono Konektor.exe

@@ -1,11 +1,11 @@
 #!/bin/bash
 # Starts the ObSp database stand-in: PostgreSQL from Debian's packages, the role with the login and
-# password in 003_Konektor/configure.ini, and the database valdaza_o_<name> with schema.sql loaded.
-# Usage: setup.sh [name] [--reset]   (name defaults to the one in 003_Konektor/configure.ini)
+# password in Konektor/configure.ini, and the database valdaza_o_<name> with schema.sql loaded.
+# Usage: setup.sh [name] [--reset]   (name defaults to the one in Konektor/configure.ini)
 # Safe to run twice; --reset drops the database and loads it anew.
 set -e
 here="$(cd "$(dirname "$0")" && pwd)"
-ini="$here/../../003_Konektor/configure.ini"
+ini="$here/../../Konektor/configure.ini"
 name="${1:-$(sed -n 's/^main=.*:\([^:]*\)$/\1/p' "$ini")}"
 login="$(sed -n 's/^login=//p' "$ini")"
 password="$(sed -n 's/^password=//p' "$ini")"
