@@ -206,12 +206,12 @@ namespace Konektor.Model
                     {
                         var p = new VProduct
                         {
-                            Id = (int)reader.GetInt16(0),
+                            Id = reader.GetInt16(0),
                             Code = reader.GetString(1),
                             Name = reader.GetString(2),
-                            UnitId = (int)reader.GetInt16(3),
+                            UnitId = reader.GetInt16(3),
                             Unit = reader.GetString(4),
-                            TaxId = (int)reader.GetInt16(5),
+                            TaxId = reader.GetInt16(5),
                             Tax = reader.GetDouble(6),
                             Guid = reader.GetString(8),
                             Price = reader.GetDecimal(9)

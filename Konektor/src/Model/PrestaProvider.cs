@@ -125,16 +125,13 @@ namespace Konektor.Model
                 // records are built, so each gets its own record.
                 products = Product.SeparateProductsWithTheSameName(products, _prestashop, combinations);
 
-                // Net shop price times 1.23 (the decimal built as 123 with scale 2), rounded to 2
-                // places with the default to-even rounding. Example: "10.00" gives 12.30; "9.99"
-                // gives 12.2877, which becomes 12.29.
+                // Net shop price times 1.23, rounded to 2 places with the default to-even
+                // rounding. Example: "10.00" gives 12.30; "9.99" gives 12.2877, which becomes 12.29.
                 return products.Select(p => new VProduct()
                 {
                     Name = p.Name,
                     Code = "ps_" + p.Reference,
-                    Price =
-                        Math.Round(decimal.Parse(p.Price, CultureInfo.InvariantCulture) * new decimal(123, 0, 0, false, 2),
-                            2),
+                    Price = Math.Round(decimal.Parse(p.Price, CultureInfo.InvariantCulture) * 1.23m, 2),
                     Tax = 0.23,
                     Unit = "szt"
                 }).ToList();

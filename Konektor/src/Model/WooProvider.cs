@@ -66,8 +66,8 @@ namespace Konektor.Model
                 {
                     Name = w.name,
                     Code = $"wc_{w.id}",
-                    Quantity = (decimal)(w.stock_quantity ?? 0),
-                    Price = (decimal)(w.price ?? 0),
+                    Quantity = w.stock_quantity ?? 0,
+                    Price = w.price ?? 0,
                     Unit = "szt"
                 };
 
