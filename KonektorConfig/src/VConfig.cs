@@ -30,8 +30,7 @@ namespace Konektor.Config
             var returnValue = new ObSpConnection();
             try
             {
-                var parser = new FileIniDataParser();
-                var data = parser.ReadFile("configure.ini"); // Plik musi być w głównym katalogu aplikacji
+                var data = _parser.ReadFile("configure.ini"); // Plik musi być w głównym katalogu aplikacji
                 // Takes the part after the first '#' and splits it on ':'. For example
                 // "x#srv:5433:abc" gives Server "srv", Port 5433 and Database "valdaza_o_abc". A
                 // value without '#' throws here and is reported through the catch below.

@@ -31,8 +31,7 @@ namespace Konektor.Model
             if (!string.IsNullOrEmpty(password))
                 conString += $";Password={password}";
 
-            var con = new NpgsqlConnection(conString);
-            return con;
+            return new NpgsqlConnection(conString);
         }
 
         public ObspProvider()
@@ -149,8 +148,7 @@ namespace Konektor.Model
                 value.CompanyName = value.Firstname + " " + value.LastName;
             }
             var name = value.CompanyName;
-            var shortName = name;
-            shortName = shortName.TrimEx(20);
+            var shortName = name.TrimEx(20);
             value.PhoneNumber = value.PhoneNumber.TrimEx(15).Trim();
             // Separators are removed before the length is cut, so they do not count toward the
             // limit, e.g. "123-456-32-18" becomes "1234563218".
@@ -454,7 +452,6 @@ namespace Konektor.Model
                 await cmnd.ExecuteNonQueryAsync();
                 await transaction.CommitAsync();
             }
-            return;
         }
 
         public async Task<VOrder> AddOrderAsync(VOrder order)
@@ -488,7 +485,7 @@ namespace Konektor.Model
                 cmnd.ExecuteScalar();
                 transaction.Commit();
             }
-            return await Task.FromResult(order);
+            return order;
         }
 
         public async Task<List<VOrder>> GetOrdersAsync()

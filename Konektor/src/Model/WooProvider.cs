@@ -36,8 +36,7 @@ namespace Konektor.Model
             // Running on the thread pool before blocking means the awaited continuation does not
             // need the calling thread's synchronization context. Without it, a blocked UI thread
             // could deadlock. Failures arrive wrapped in an AggregateException.
-            var r = Task.Run(() => TryConnectAsync());
-            r.Wait();
+            Task.Run(() => TryConnectAsync()).Wait();
         }
 
         public Task TryConnectAsync()
@@ -51,11 +50,9 @@ namespace Konektor.Model
         {
             var taxClasses = await _connection.TaxRate.GetAll();
 
-            var tax = taxClasses;
-
             // Only rates for country "PL" are considered, so a tax class defined only for other
             // countries yields no rate.
-            tax = tax.Where(t => t.country == "PL")
+            var tax = taxClasses.Where(t => t.country == "PL")
                      .ToList();
 
             var products = await WCItemExtension.GetAll<Product>(_connection.Product, null);
@@ -163,7 +160,7 @@ namespace Konektor.Model
 
             return c.Select(w =>
             {
-                VCustomer result = new VCustomer
+                return new VCustomer
                 {
                     Firstname = w.first_name,
                     LastName = w.last_name,
@@ -176,9 +173,7 @@ namespace Konektor.Model
                     ZipCode = w.shipping != null ? w.shipping.postcode : "",
                     Street = w.shipping != null ? $"{w.shipping.address_1} {w.shipping.address_2}" : ""
                 };
-                return result;
             })
-            .ToList()
             .Where(r => !string.IsNullOrEmpty(r.Email))
             .ToList();
         }
@@ -186,13 +181,13 @@ namespace Konektor.Model
         public async Task<List<VOrder>> GetOrdersAsync()
         {
             var orders = await WCItemExtension.GetAll<Order>(_connection.Order, null);
-            List<VOrder> result = new List<VOrder>(await orders.SelectAsync(async o =>
+            return new List<VOrder>(await orders.SelectAsync(async o =>
             {
                 var r = new VOrder
                 {
                     Products = o.line_items.Select(p =>
                     {
-                        var product = new VProduct
+                        return new VProduct
                         {
                             Price = (p.price ?? 0) + (p.total_tax ?? 0) / (p.quantity ?? 1),
                             Quantity = p.quantity ?? 1,
@@ -200,8 +195,6 @@ namespace Konektor.Model
                             Unit = "szt",
                             Code = $"wc_{p.product_id}"
                         };
-
-                        return product;
                     }).ToList(),
                     Reference = o.order_key,
                     Customer = new VCustomer
@@ -231,8 +224,6 @@ namespace Konektor.Model
 
                 return r;
             }));
-
-            return result;
         }
     }
 }

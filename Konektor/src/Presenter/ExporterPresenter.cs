@@ -311,7 +311,6 @@ namespace Konektor.Presenter
 
             if (type == ImportType.ImportObsp)
             {
-                List<VOrder> tCompare = new List<VOrder>();
                 foreach (VOrder o in compare)
                 {
                     VCustomer c = customer.Find(ct => ct.Email.ToUpper() == o.Customer.Email.ToUpper());
@@ -353,10 +352,7 @@ namespace Konektor.Presenter
 
                         return ct;
                     }));
-
-                    tCompare.Add(o);
                 }
-                compare = tCompare;
 
                 foreach (VOrder order in compare)
                 {

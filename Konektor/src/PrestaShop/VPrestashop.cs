@@ -169,10 +169,7 @@ namespace Konektor.Prestashop
             var password = "";
 
             var credentials = String.Format("{0}:{1}", username, password);
-            var utf = Encoding.GetEncoding("UTF-8");
-
-            byte[] byte_ = utf.GetBytes(credentials);
-            var base64 = Convert.ToBase64String(byte_);
+            var base64 = Convert.ToBase64String(Encoding.GetEncoding("UTF-8").GetBytes(credentials));
 
             var authorization = "Basic " + base64;
 
@@ -230,7 +227,6 @@ namespace Konektor.Prestashop
             // Keeps at most two decimals and forces a dot. So 12,5 in a comma culture is sent as
             // "12.5", and 9.999 is rounded to "10".
             var _price = price.ToString("0.##").Replace(",", ".");
-            var _tax = tax.ToString("0.##").Replace(",", ".");
             // Caller text goes through SecurityElement.Escape, so &, <, > and quotes become
             // entities rather than markup.
             var product = "<?xml version =\"1.0\" encoding = \"UTF-8\"?>" +
