@@ -20,13 +20,13 @@ namespace Konektor.Extension
             while (!endWhile)
             {
                 parms["page"] = pageNumber.ToString();
-                var tmp = await item.GetAll(parms);
+                var items = await item.GetAll(parms);
 
                 // The loop stops at the first empty page, so there is always one extra request.
                 // For 250 records, pages 1–3 return 100, 100 and 50, and page 4 is empty.
-                if (tmp.Count > 0)
+                if (items.Count > 0)
                 {
-                    returned.AddRange(tmp);
+                    returned.AddRange(items);
                     pageNumber++;
                 }
                 else

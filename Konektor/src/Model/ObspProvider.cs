@@ -23,9 +23,9 @@ namespace Konektor.Model
         /// </summary>
         NpgsqlConnection _npgsqlConnection;
 
-        private NpgsqlConnection GetConnection(string server, string port, string user, string password, string datebase)
+        private NpgsqlConnection GetConnection(string server, string port, string user, string password, string database)
         {
-            var conString = $"Server={server};Port={port};User Id={user};Database={datebase}";
+            var conString = $"Server={server};Port={port};User Id={user};Database={database}";
             // The Password key is added only when a password is given, so logins without one leave
             // it out.
             if (!string.IsNullOrEmpty(password))

@@ -29,80 +29,80 @@ namespace Konektor.Presenter
 
         public async Task OnInitAsync()
         {
-            var __config = await _obspProvider.SelectAsync<VConfig>();
-            var __operators = await _obspProvider.SelectAsync<VOperator>();
-            var __warehouses = await _obspProvider.SelectAsync<VWarehouse>();
-            var __payments = await _obspProvider.SelectAsync<VPayment>();
+            var config = await _obspProvider.SelectAsync<VConfig>();
+            var operators = await _obspProvider.SelectAsync<VOperator>();
+            var warehouses = await _obspProvider.SelectAsync<VWarehouse>();
+            var payments = await _obspProvider.SelectAsync<VPayment>();
 
             // All three lists must be non-empty, because the defaults below take First() of each.
-            if (__operators.Count == 0 || __warehouses.Count == 0 || __payments.Count == 0)
+            if (operators.Count == 0 || warehouses.Count == 0 || payments.Count == 0)
             {
                 throw new Exception("Nie znaleziono parametrów konfiguracyjnych bazy danych. Sprawdź poprawność tabeli __config");
             }
 
-            _view.Operators = __operators;
-            _view.Warehouses = __warehouses;
-            _view.Payments = __payments;
+            _view.Operators = operators;
+            _view.Warehouses = warehouses;
+            _view.Payments = payments;
 
-            var __warehouse = __config.Find(c => c.Name == "magazyn");
-            var __operator = __config.Find(c => c.Name == "operator");
-            var __payment = __config.Find(c => c.Name == "dok_platnosc");
+            var warehouseSetting = config.Find(c => c.Name == "magazyn");
+            var operatorSetting = config.Find(c => c.Name == "operator");
+            var paymentSetting = config.Find(c => c.Name == "dok_platnosc");
 
             // A missing setting defaults to the first entry and is stored at once, so later runs
             // and OnInitWarehouseConfig find it.
-            if (__warehouse == null)
+            if (warehouseSetting == null)
             {
-                var w = __warehouses.First();
+                var w = warehouses.First();
 
-                __warehouse = new VConfig
+                warehouseSetting = new VConfig
                 {
                     Name = "magazyn",
                     Value = w.Id.ToString()
                 };
 
-                await _obspProvider.InsertAsync(__warehouse);
+                await _obspProvider.InsertAsync(warehouseSetting);
 
-                __config.Add(__warehouse);
+                config.Add(warehouseSetting);
             }
 
-            if (__operator == null)
+            if (operatorSetting == null)
             {
-                var o = __operators.First();
-                __operator = new VConfig
+                var o = operators.First();
+                operatorSetting = new VConfig
                 {
                     Name = "operator",
                     Value = o.Id.ToString()
                 };
 
-                await _obspProvider.InsertAsync(__operator);
+                await _obspProvider.InsertAsync(operatorSetting);
 
-                __config.Add(__operator);
+                config.Add(operatorSetting);
             }
 
-            if (__payment == null)
+            if (paymentSetting == null)
             {
-                var p = __payments.First();
-                __payment = new VConfig
+                var p = payments.First();
+                paymentSetting = new VConfig
                 {
                     Name = "dok_platnosc",
                     Value = p.Id.ToString()
                 };
 
-                await _obspProvider.InsertAsync(__payment);
+                await _obspProvider.InsertAsync(paymentSetting);
 
-                __config.Add(__payment);
+                config.Add(paymentSetting);
             }
 
             // Values are stored as text and must parse as int; an id no longer in the list leaves
             // the selection null.
-            _view.ActiveWarehouse = __warehouses.Find(w => w.Id == int.Parse(__warehouse.Value));
-            _view.ActiveOperator = __operators.Find(o => o.Id == int.Parse(__operator.Value));
-            _view.ActivePayment = __payments.Find(p => p.Id == int.Parse(__payment.Value));
+            _view.ActiveWarehouse = warehouses.Find(w => w.Id == int.Parse(warehouseSetting.Value));
+            _view.ActiveOperator = operators.Find(o => o.Id == int.Parse(operatorSetting.Value));
+            _view.ActivePayment = payments.Find(p => p.Id == int.Parse(paymentSetting.Value));
         }
 
         public async Task OnInitWarehouseConfig()
         {
-            var __config = await _obspProvider.SelectAsync<VConfig>();
+            var config = await _obspProvider.SelectAsync<VConfig>();
             var document = await _obspProvider.GetDocumentTypeAsync(_view.ActiveWarehouse);
             var pl = await _obspProvider.GetPriceListsAsync(_view.ActiveWarehouse);
 
@@ -110,13 +110,13 @@ namespace Konektor.Presenter
             _view.PriceLists = pl;
 
             // Relies on OnInitAsync having stored "magazyn" first.
-            var configWarehouseId = __config.Find(c => c.Name == "magazyn").Value;
+            var configWarehouseId = config.Find(c => c.Name == "magazyn").Value;
 
             // Price list and document types are restored only while the view shows the saved
             // warehouse, since both lists are loaded per warehouse.
             if (configWarehouseId == _view.ActiveWarehouse.Id.ToString())
             {
-                var priceList = __config.Find(c => c.Name == "cennik");
+                var priceList = config.Find(c => c.Name == "cennik");
 
                 if (priceList != null)
                 {
@@ -128,29 +128,29 @@ namespace Konektor.Presenter
                     };
                 }
 
-                var d1 = __config.Find(c => c.Name == "dok_proforma");
-                var d2 = __config.Find(c => c.Name == "dok_proforma_n");
-                var d3 = __config.Find(c => c.Name == "dok_zamow");
-                var d4 = __config.Find(c => c.Name == "dok_zamow_n");
+                var proformaBrutto = config.Find(c => c.Name == "dok_proforma");
+                var proformaNetto = config.Find(c => c.Name == "dok_proforma_n");
+                var zamBrutto = config.Find(c => c.Name == "dok_zamow");
+                var zamNetto = config.Find(c => c.Name == "dok_zamow_n");
 
-                if (d1 != null)
+                if (proformaBrutto != null)
                 {
-                    _view.ActiveDokProformaBrutto = int.Parse(d1.Value);
+                    _view.ActiveDokProformaBrutto = int.Parse(proformaBrutto.Value);
                 }
 
-                if (d2 != null)
+                if (proformaNetto != null)
                 {
-                    _view.ActiveDokProformaNetto = int.Parse(d2.Value);
+                    _view.ActiveDokProformaNetto = int.Parse(proformaNetto.Value);
                 }
 
-                if (d3 != null)
+                if (zamBrutto != null)
                 {
-                    _view.ActiveDokZamBrutto = int.Parse(d3.Value);
+                    _view.ActiveDokZamBrutto = int.Parse(zamBrutto.Value);
                 }
 
-                if (d4 != null)
+                if (zamNetto != null)
                 {
-                    _view.ActiveDokZamNetto = int.Parse(d4.Value);
+                    _view.ActiveDokZamNetto = int.Parse(zamNetto.Value);
                 }
             }
         }
@@ -160,7 +160,7 @@ namespace Konektor.Presenter
         /// </summary>
         public async Task SaveAsync()
         {
-            var __config = new System.Collections.Generic.List<VConfig>
+            var config = new System.Collections.Generic.List<VConfig>
             {
                 new VConfig
                 {
@@ -207,7 +207,7 @@ namespace Konektor.Presenter
             // Delete followed by insert replaces each setting by name. The pair is not atomic, so
             // a failure between them leaves that setting missing. OnInitAsync re-creates a default
             // only for warehouse, operator and payment.
-            foreach (var c in __config)
+            foreach (var c in config)
             {
                 await _obspProvider.DeleteAsync(c);
                 await _obspProvider.InsertAsync(c);

@@ -289,13 +289,13 @@ namespace Konektor.Presenter
 
             return await CompareOrderAsync(type, ordersShop, ordersObsp, customerObsp, productObsp, taxesObsp, unitObsp);
         }
-        private async Task<List<VOrder>> CompareOrderAsync(ImportType type, List<VOrder> shop, List<VOrder> obsp, List<VCustomer> cObsp, List<VProduct> pObsp, List<VTax> tObsp, List<VUnit> uObsp)
+        private async Task<List<VOrder>> CompareOrderAsync(ImportType type, List<VOrder> shop, List<VOrder> obsp, List<VCustomer> cObsp, List<VProduct> pObsp, List<VTax> taxesObsp, List<VUnit> unitsObsp)
         {
             // With ImportObsp these calls read the local system, so the customer and product
             // lookups below use local records.
-            List<VCustomer> customer = await GetCustomers(type);
+            List<VCustomer> customers = await GetCustomers(type);
 
-            List<VProduct> product = await GetProducts(type);
+            List<VProduct> products = await GetProducts(type);
 
             List<VOrder> compare;
             if (type == ImportType.ImportObsp)
@@ -313,31 +313,31 @@ namespace Konektor.Presenter
             {
                 foreach (VOrder o in compare)
                 {
-                    VCustomer c = customer.Find(ct => ct.Email.ToUpper() == o.Customer.Email.ToUpper());
+                    VCustomer c = customers.Find(ct => ct.Email.ToUpper() == o.Customer.Email.ToUpper());
                     if (c == null)
                     {
                         // A customer missing locally is added, and the returned record replaces
                         // the one on the order.
                         c = await AddCustomer(o.Customer, type);
                         // Later orders of the same customer find the one just added.
-                        customer.Add(c);
+                        customers.Add(c);
                     }
                     o.Customer = c;
 
                     // Order lines missing locally are added first. Units and taxes resolve against
                     // the shared lists, so a new rate or unit is not created once per order.
-                    List<VProduct> newProducts = await CompareProductsAsync(type, o.Products, product, tObsp, uObsp);
+                    List<VProduct> newProducts = await CompareProductsAsync(type, o.Products, products, taxesObsp, unitsObsp);
                     // Later orders holding the same product find the one just added.
-                    product.AddRange(newProducts);
+                    products.AddRange(newProducts);
                     o.Products = new List<VProduct>(o.Products.Select(p =>
                     {
                         // Each line is replaced by the local product with the same name, or else
                         // by its own object from newProducts. That object carries the UnitId and
                         // TaxId just set, not the record returned by the add.
-                        VProduct ct = product.Find(a => a.Name.ToUpper() == p.Name.ToUpper());
-                        if (ct == null)
+                        VProduct match = products.Find(a => a.Name.ToUpper() == p.Name.ToUpper());
+                        if (match == null)
                         {
-                            ct = newProducts.Find(np => np.Name.ToUpper() == p.Name.ToUpper());
+                            match = newProducts.Find(np => np.Name.ToUpper() == p.Name.ToUpper());
                         }
 
                         if (type == ImportType.ImportObsp)
@@ -345,12 +345,12 @@ namespace Konektor.Presenter
                             // The order's price and quantity are written onto a copy of that
                             // product, so each order sent to the local system carries what was
                             // ordered in it, even where orders share a product.
-                            ct = new VProduct { Id = ct.Id, Guid = ct.Guid, Code = ct.Code, Name = ct.Name, Unit = ct.Unit, UnitId = ct.UnitId, Tax = ct.Tax, TaxId = ct.TaxId, State = ct.State };
-                            ct.Price = p.Price;
-                            ct.Quantity = p.Quantity;
+                            match = new VProduct { Id = match.Id, Guid = match.Guid, Code = match.Code, Name = match.Name, Unit = match.Unit, UnitId = match.UnitId, Tax = match.Tax, TaxId = match.TaxId, State = match.State };
+                            match.Price = p.Price;
+                            match.Quantity = p.Quantity;
                         }
 
-                        return ct;
+                        return match;
                     }));
                 }
 

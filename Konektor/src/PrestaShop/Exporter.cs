@@ -14,7 +14,7 @@ namespace Konektor.PrestaShop
     /// </summary>
     public class Exporter : UserControl, IExporter
     {
-        private readonly MainWindow _father;
+        private readonly MainWindow _mainWindow;
         private readonly ExporterPresenter _presenter;
         private readonly Button btExportujDoObsp;
         private readonly Button btExportujDoPresta;
@@ -22,7 +22,7 @@ namespace Konektor.PrestaShop
 
         public Exporter(MainWindow mainWindow, OperationType operationType)
         {
-            _father = mainWindow;
+            _mainWindow = mainWindow;
             OperationType = operationType;
             BackColor = Color.White;
             btExportujDoObsp = CreateButton("Importuj do ObSp", ImportType.ImportObsp);
@@ -41,7 +41,7 @@ namespace Konektor.PrestaShop
 
         public ShopType ShopType
         {
-            get { return _father.Logowanie.ShopType; }
+            get { return _mainWindow.Logowanie.ShopType; }
         }
 
         public void Log(string message)

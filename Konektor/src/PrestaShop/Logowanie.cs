@@ -12,7 +12,7 @@ namespace Konektor.PrestaShop
     {
 
 
-        private MainWindow _father;
+        private MainWindow _mainWindow;
         private readonly LoginPresenter _presenter;
         private PrestaConnection _prestaConnection;
         private WooConnection _wooConnection;
@@ -41,7 +41,7 @@ namespace Konektor.PrestaShop
         public Logowanie(MainWindow mainWindow)
         {
             InitializeComponent();
-            _father = mainWindow;
+            _mainWindow = mainWindow;
             _presenter = new LoginPresenter(mainWindow.ObspProvider, mainWindow.WooProvider, mainWindow.PrestaProvider, this);
             _presenter.OnInit();
             // WooCommerce is shown first only when it alone has a stored connection.
@@ -182,7 +182,7 @@ namespace Konektor.PrestaShop
                 }
 
                 // This is set after every successful test, whether or not the details were saved.
-                _father.FirstLogin = true;
+                _mainWindow.FirstLogin = true;
             }
             catch (Exception ex)
             {
@@ -216,7 +216,7 @@ namespace Konektor.PrestaShop
                     stored.Password = tbHaslo_presta.Text;
                 }
 
-                _father.FirstLogin = true;
+                _mainWindow.FirstLogin = true;
             }
             catch (Exception ex)
             {
@@ -275,18 +275,18 @@ namespace Konektor.PrestaShop
         }
         void ValidAvaibleMethod() {
 
-            var prMetods = "products";
+            var resource = "products";
             // Contains is an exact, case-sensitive match on the resource names returned by the
             // API. Each missing resource shows its own warning, so there are at most two.
-            if (!this._availableMethod.Contains(prMetods)) 
+            if (!this._availableMethod.Contains(resource)) 
             {
-                ShowWarning(prMetods);            
+                ShowWarning(resource);            
             }
            
-            prMetods = "orders";
-            if (!this._availableMethod.Contains(prMetods))
+            resource = "orders";
+            if (!this._availableMethod.Contains(resource))
             {
-                ShowWarning(prMetods);
+                ShowWarning(resource);
             }
              
             

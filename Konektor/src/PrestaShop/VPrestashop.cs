@@ -181,9 +181,9 @@ namespace Konektor.Prestashop
 
             // The body must be written and the stream closed before GetResponse, which is what
             // completes the request.
-            var response = request.GetRequestStream();
-            response.Write(bytes, 0, bytes.Length);
-            response.Close();
+            var requestStream = request.GetRequestStream();
+            requestStream.Write(bytes, 0, bytes.Length);
+            requestStream.Close();
             try
             {
                 // A non-success status arrives as a WebException. Its response body becomes the
@@ -226,7 +226,7 @@ namespace Konektor.Prestashop
         {
             // Keeps at most two decimals and forces a dot. So 12,5 in a comma culture is sent as
             // "12.5", and 9.999 is rounded to "10".
-            var _price = price.ToString("0.##").Replace(",", ".");
+            var priceText = price.ToString("0.##").Replace(",", ".");
             // Caller text goes through SecurityElement.Escape, so &, <, > and quotes become
             // entities rather than markup.
             var product = "<?xml version =\"1.0\" encoding = \"UTF-8\"?>" +
@@ -243,7 +243,7 @@ namespace Konektor.Prestashop
                     "<language href =\"http://shop.example/presta/api/languages/1\" id = \"1\">" + SecurityElement.Escape(name) + "</language>" +
                     " </name>" +
                     "<new></new>" +
-                    "<price>" + _price + "</price>" +
+                    "<price>" + priceText + "</price>" +
                     "<reference>" + SecurityElement.Escape(code) + "</reference>" +
                     "<unity>" + SecurityElement.Escape(unit) + "</unity>" +
                     "<state >1</state>" +
@@ -255,8 +255,8 @@ namespace Konektor.Prestashop
             var created = Execute<ProductModel>(Method.POST, "/api/products/", product);
             // The list supplies the new product's stock record, which is then read in full. Without
             // one, First throws InvalidOperationException.
-            var _stock = await GetStockAvailable();
-            var stock = await GetStockAvailable(_stock.First(s => s.IdProduct == created.Product.Id.ToString()).Id);
+            var stocks = await GetStockAvailable();
+            var stock = await GetStockAvailable(stocks.First(s => s.IdProduct == created.Product.Id.ToString()).Id);
             // The stock record must be read after the product POST has completed.
             var stockXml = "<?xml version =\"1.0\" encoding = \"UTF-8\"?>" +
                             "<root>" +
@@ -396,7 +396,7 @@ namespace Konektor.Prestashop
 
             // The customer has to exist first, because the id it returns links the address to it.
             var model = Execute<CustomerModel>(Method.POST, "/api/customers/", xmlCustomer);
-            var Id = model.Customer.Id;
+            var customerId = model.Customer.Id;
             
 
             // A longer street line keeps only its first 32 characters, so a 40-character line
@@ -415,7 +415,7 @@ namespace Konektor.Prestashop
                                         "<company />" +
                                         "<firstname>"+ SecurityElement.Escape(firstname)+"</firstname>" +
                                         "<id_country>14</id_country>" +
-                                        "<id_customer>"+Id+"</id_customer>" +
+                                        "<id_customer>"+customerId+"</id_customer>" +
                                         "<lastname>"+ SecurityElement.Escape(lastname) +"</lastname>" + 
                                         "<phone>"+ SecurityElement.Escape(phone) +"</phone>" +
                                         "<postcode>"+ SecurityElement.Escape(zipcode) +"</postcode>" +
