@@ -237,7 +237,7 @@ namespace Konektor.Prestashop
                     "<tags api =\"tags\" nodeType = \"tag\"/>" +
                     "</associations>" +
                     "<ean13/>" +
-                    "<id_tax_rules_group>" + 1 + "</id_tax_rules_group>" +
+                    "<id_tax_rules_group>1</id_tax_rules_group>" +
                     "<isbn/>" +
                     "<name>" +
                     "<language href =\"http://shop.example/presta/api/languages/1\" id = \"1\">" + SecurityElement.Escape(name) + "</language>" +
